@@ -359,13 +359,13 @@ namespace ZettaiJoteiToshi
 
             G_Uigis playerOffset = SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetG_Uigis("battle_area_playervalue");
 
-            playerStrOffset.Set(playerOffset.disp_x, playerOffset.disp_y, 0f);
+            playerStrOffset.Set((float)playerOffset.disp_x, (float)playerOffset.disp_y, 0f);
             // The collide points lie 250 units inward from each side's number position.
             playerCollideOffset.Set(playerStrOffset.x + 250f, playerStrOffset.y, 0);
 
             G_Uigis enemyOffset = SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetG_Uigis("battle_area_enemyvalue");
 
-            enemyStrOffset.Set(enemyOffset.disp_x, enemyOffset.disp_y, 0f);
+            enemyStrOffset.Set((float)enemyOffset.disp_x, (float)enemyOffset.disp_y, 0f);
             enemyCollideOffset.Set(enemyStrOffset.x - 250f, enemyStrOffset.y, 0);
 
 

@@ -101,15 +101,15 @@ namespace ZettaiJoteiToshi
 					if (ColorUtility.TryParseHtmlString(fontdata.fontcolor, out HTMLColor))
 					{
 						//ここだけUIギステーブルに移行しない！！（再フェッチすればよい）
-						obj.GetComponent<RectTransform>().anchoredPosition3D = new Vector3(uigisdata.disp_x, uigisdata.disp_y);
+						obj.GetComponent<RectTransform>().anchoredPosition3D = new Vector3((float)uigisdata.disp_x, (float)uigisdata.disp_y);
 
 						//とりあえず移行しないでおく
 						obj.color = HTMLColor;
 					}
 
 					//フォント幅
-					obj.characterSpacing = fontdata.space_char;
-					obj.paragraphSpacing = fontdata.space_par;
+					obj.characterSpacing = (float)fontdata.space_char;
+					obj.paragraphSpacing = (float)fontdata.space_par;
 
 					//フォントスタイル
 					if (fontdata.fontbold && fontdata.fontitalic)
@@ -143,7 +143,7 @@ namespace ZettaiJoteiToshi
 				else
 				{
 					// Without a font row, the font size comes from the row's max_value.
-					obj.GetComponent<RectTransform>().anchoredPosition3D = new Vector3(uigisdata.disp_x, uigisdata.disp_y);
+					obj.GetComponent<RectTransform>().anchoredPosition3D = new Vector3((float)uigisdata.disp_x, (float)uigisdata.disp_y);
 					obj.fontSize = uigisdata.max_value;
 				}
 
@@ -453,7 +453,7 @@ namespace ZettaiJoteiToshi
 				// SetNativeSize first sizes the background to its sprite, then the background is
 				// placed relative to the fill row: bg (100, 200) and fill (110, 190) give (-10,
 				// 10).
-				obj.background.rectTransform.anchoredPosition = new Vector2(uigisBg.disp_x - uigisFill.disp_x, uigisBg.disp_y - uigisFill.disp_y);
+				obj.background.rectTransform.anchoredPosition = new Vector2((float)(uigisBg.disp_x - uigisFill.disp_x), (float)(uigisBg.disp_y - uigisFill.disp_y));
 				//スプライト設定
 				obj.SliderComponent.fillRect.GetComponent<Image>().sprite = resourceManager.GetSprite(UIDirectoryName + uigisFill.modulename);
 			}
@@ -466,7 +466,7 @@ namespace ZettaiJoteiToshi
 				obj.SetBackGroundSprite(UIDirectoryName + uigisBg.modulename);
 				//サイズ設定
 				obj.background.SetNativeSize();
-				obj.background.rectTransform.anchoredPosition = new Vector2(uigisBg.disp_x - uigisFill.disp_x, uigisBg.disp_y - uigisFill.disp_y);
+				obj.background.rectTransform.anchoredPosition = new Vector2((float)(uigisBg.disp_x - uigisFill.disp_x), (float)(uigisBg.disp_y - uigisFill.disp_y));
 				//スプライト設定
 				obj.SliderComponent.fillRect.GetComponent<Image>().sprite = resourceManager.GetSprite(UIDirectoryName + uigisBg.modulename);
 				obj.SliderComponent.handleRect.GetComponent<Image>().sprite = resourceManager.GetSprite(UIDirectoryName + uigisHandle.modulename);

@@ -49,7 +49,7 @@ namespace ZettaiJoteiToshi
             // For example, a width of 300 moves it from 300 to -300 over 0.4 s.
             float x = bgImage.GetSize().x;
             uiObject.SetPosition(x, G_Uigis.disp_y);
-            var point = new Vector3(-x, G_Uigis.disp_y);
+            var point = new Vector3(-x, (float)G_Uigis.disp_y);
             DoTweenOperator.Instance.Move(uiObject, point, 0.4f, "OutQuint", () =>
              {
                  // Right-click closing is allowed only after the menu has arrived.

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
-using vnnoveldata;
 
 namespace ZettaiJoteiToshi
 {
@@ -54,13 +53,13 @@ namespace ZettaiJoteiToshi
                 G_Uigis uiInfo = SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetG_Uigis(charaPanelObj.name);
                 
                 // ポジション等の初期化
-                charaPanelObj.GetComponent<RectTransform>().anchoredPosition = new Vector2(uiInfo.disp_x,uiInfo.disp_y);
+                charaPanelObj.GetComponent<RectTransform>().anchoredPosition = new Vector2((float)uiInfo.disp_x,(float)uiInfo.disp_y);
                 
                 // MapCharaPanelの初期化
                 charaPanelObj.gameObject.GetComponent<MapCharaPanel>().Initialize(i, charaPanelObj.name);
                 mapCharaPanelDic.Add(i, charaPanelObj);
                 // The layout position is kept so each slide-in can end the panel back at it.
-                mapCharaPanelPosDic.Add(i, new Vector2(uiInfo.disp_x,uiInfo.disp_y));
+                mapCharaPanelPosDic.Add(i, new Vector2((float)uiInfo.disp_x,(float)uiInfo.disp_y));
                 i++;
             }
         }

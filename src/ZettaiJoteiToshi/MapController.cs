@@ -5,7 +5,6 @@ using CaltaDex.UI;
 using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using vnnoveldata;
 
 namespace ZettaiJoteiToshi
 {

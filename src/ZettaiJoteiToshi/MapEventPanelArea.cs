@@ -3,7 +3,7 @@ using CaltaDex.UI;
 using UnityEngine;
 using UnityEngine.UI;
 using CaltaDex.AdvSystem;
-using MapList;
+using static ZettaiJoteiToshi.MapList;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.Events;

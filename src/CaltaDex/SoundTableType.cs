@@ -1,0 +1,12 @@
+namespace CaltaDex
+{
+    /// <summary>
+    /// Sound test category.
+    /// </summary>
+    public enum SoundTableType
+    {
+        BGM,
+        SE,
+        VOICE
+    }
+}

@@ -1,0 +1,11 @@
+namespace CaltaDex
+{
+    /// <summary>
+    /// Visual gallery row.
+    /// </summary>
+    public class UiVisualList
+    {
+        public string visualImageName { get; set; }
+        public bool galleryReadingFlag { get; set; }
+    }
+}

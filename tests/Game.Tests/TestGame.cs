@@ -1,0 +1,55 @@
+using System.IO;
+using System.Text;
+using CaltaDex;
+using CaltaDex.System;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Boots the game as the player does and plays player commands. The engine is one static world,
+/// so tests run one at a time; each boot starts from an empty scene and fresh settings.
+/// </summary>
+public static class TestGame
+{
+    static TestGame()
+    {
+        string root = Path.Combine(Path.GetTempPath(), "caltadex-tests");
+        Application.temporaryCachePath = Path.Combine(root, "cache");
+        Application.persistentDataPath = Path.Combine(root, "persistent");
+    }
+
+    /// <summary>Boots to the title with default settings and no saves.</summary>
+    public static void Boot()
+    {
+        Directory.Delete(Application.persistentDataPath, true);
+        UserSaveData.Reload();
+        Restart();
+    }
+
+    /// <summary>Boots again, keeping the settings and saves (a restart of the program).</summary>
+    public static void Restart()
+    {
+        StatusManager.isFirstStart = true;
+        UserSaveData.Reload();
+        Player.Boot();
+    }
+
+    /// <summary>Plays player commands; returns what they print.</summary>
+    public static string Run(params string[] commands)
+    {
+        StringBuilder output = new StringBuilder();
+        foreach (string command in commands)
+        {
+            output.Append(Player.Execute(command));
+        }
+        return output.ToString();
+    }
+
+    public static T Find<T>(string name) where T : Component
+    {
+        GameObject go = Player.Find(name);
+        return go != null ? go.GetComponent<T>() : null;
+    }
+}
