@@ -30,7 +30,7 @@ namespace CaltaDex
             // The game tables must be there before the first MapListManager.Instance.
             SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.Init();
             StatusManager.isFirstStart = false;
-            SingletonMonoBehaviour<SceneManager>.Instance.SetScene(new TitleSceneController(), SceneManager.FadeType.None);
+            SingletonMonoBehaviour<SceneManager>.Instance.SetScene(new ScreenScene<TitleController>(), SceneManager.FadeType.None);
         }
     }
 }

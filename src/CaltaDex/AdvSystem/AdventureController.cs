@@ -10,7 +10,7 @@ namespace CaltaDex.AdvSystem
     /// The story screen: a message window that goes on to the next line when clicked, and a menu
     /// button (or a right click) for the pop-up menu.
     /// </summary>
-    public class AdventureController : UIBaseObjectController
+    public class AdventureController : ScreenController
     {
         [SerializeField] private ButtonController messageWindow;
         [SerializeField] private TextMeshProUGUI messageText;
@@ -19,7 +19,7 @@ namespace CaltaDex.AdvSystem
         private readonly string directory = "common/";
         private AdvSystemCore core;
 
-        public void Initialize()
+        public override void Initialize()
         {
             core = GameManager.Instance.AdvSystemCore;
             DBUtility.GetInstance().UISetupFromDB(messageWindow, directory, messageWindow.name);

@@ -1,59 +1,13 @@
-using DG.Tweening;
-using UnityEngine;
-
 namespace CaltaDex.AdvSystem
 {
     /// <summary>
     /// The story scene: shows the running scenario's text, one click at a time.
     /// </summary>
-    public class AdventureSceneController : SceneBase
+    public class AdventureSceneController : ScreenScene<AdventureController>
     {
-        private AdventureController controller;
-
-        public override void Create()
-        {
-            controller = UIManager.Create<AdventureController>(GameObject.Find("GameSceneParent"), "AdventureSceneController");
-        }
-
-        public override void Initialize()
-        {
-            controller.Initialize();
-        }
-
         public override void UpdateScene()
         {
-            if (controller != null)
-            {
-                controller.UpdateScene();
-            }
-        }
-
-        public override void Destroy()
-        {
-            Object.Destroy(controller.gameObject);
-        }
-
-        public override CanvasGroup GetCanvasGroup()
-        {
-            return controller.GetComponent<CanvasGroup>();
-        }
-
-        public override Tweener Fade(float endValue, float duration)
-        {
-            CanvasGroup canvasGroup = GetCanvasGroup();
-            if (endValue == 1f) canvasGroup.alpha = 0f;
-            if (endValue == 0f) canvasGroup.alpha = 1f;
-            return canvasGroup.DOFade(endValue, duration);
-        }
-
-        public override void SetActive(bool flag)
-        {
-            controller.SetActive(flag);
-        }
-
-        public override bool GetActive()
-        {
-            return controller.gameObject.activeSelf;
+            controller.UpdateScene();
         }
     }
 }

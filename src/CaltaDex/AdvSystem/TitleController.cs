@@ -8,7 +8,7 @@ namespace CaltaDex.AdvSystem
     /// <summary>
     /// The title screen: New game and Load, set up from the engine UI rows, over the title BGM.
     /// </summary>
-    public class TitleController : UIBaseObjectController
+    public class TitleController : ScreenController
     {
         [SerializeField] private ImageController background;
         [SerializeField] private ButtonController newGameButton;
@@ -16,7 +16,7 @@ namespace CaltaDex.AdvSystem
 
         private readonly string directory = "common/";
 
-        public void Initialize()
+        public override void Initialize()
         {
             DBUtility db = DBUtility.GetInstance();
             db.UISetupFromDB(background, directory, background.name);

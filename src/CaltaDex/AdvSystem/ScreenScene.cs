@@ -1,18 +1,28 @@
 using DG.Tweening;
 using UnityEngine;
+using UnityEngine.Events;
 
 namespace CaltaDex.AdvSystem
 {
     /// <summary>
-    /// The title scene, the first screen.
+    /// A scene made of one engine screen: the view Prefabs/&lt;T&gt; under GameSceneParent. As an
+    /// overlay it closes on a right click.
     /// </summary>
-    public class TitleSceneController : SceneBase
+    public class ScreenScene<T> : SceneBase where T : ScreenController
     {
-        private TitleController controller;
+        protected T controller;
+        private readonly UnityAction<T> setup;
+
+        /// <param name="setup">Runs on the new controller before it is initialized.</param>
+        public ScreenScene(UnityAction<T> setup = null)
+        {
+            this.setup = setup;
+        }
 
         public override void Create()
         {
-            controller = UIManager.Create<TitleController>(GameObject.Find("GameSceneParent"), "TitleSceneController");
+            controller = UIManager.Create<T>(GameObject.Find("GameSceneParent"), typeof(T).Name);
+            setup?.Invoke(controller);
         }
 
         public override void Initialize()
@@ -22,6 +32,10 @@ namespace CaltaDex.AdvSystem
 
         public override void UpdateScene()
         {
+            if (SceneManager.Instance.CurrentScene != this && Input.GetMouseButtonDown(1))
+            {
+                SystemUtility.GetInstance().BackButton_Click(SceneManager.FadeType.None);
+            }
         }
 
         public override void Destroy()
