@@ -140,9 +140,9 @@ public static class Player
         if (!go.activeSelf) return;
         List<string> facts = new List<string>();
         TMP_Text text = go.GetComponent<TMP_Text>();
-        if (text != null && text.text.Length > 0) facts.Add("\"" + text.text + "\"");
+        if (text != null && text.enabled && text.text.Length > 0) facts.Add("\"" + text.text + "\"");
         Image image = go.GetComponent<Image>();
-        if (image != null && image.sprite != null) facts.Add("[" + image.sprite.name + "]");
+        if (image != null && image.enabled && image.sprite != null) facts.Add("[" + image.sprite.name + "]");
         Toggle toggle = go.GetComponent<Toggle>();
         if (toggle != null) facts.Add(toggle.isOn ? "on" : "off");
         Slider slider = go.GetComponent<Slider>();

@@ -5,8 +5,8 @@ using UnityEngine.Events;
 namespace CaltaDex.AdvSystem
 {
     /// <summary>
-    /// A scene made of one engine screen: the view Prefabs/&lt;T&gt; under GameSceneParent. As an
-    /// overlay it closes on a right click.
+    /// A scene made of one engine screen: the view Prefabs/&lt;T&gt; under GameSceneParent, with the
+    /// engine's common sprites. As an overlay it closes on a right click.
     /// </summary>
     public class ScreenScene<T> : SceneBase where T : ScreenController
     {
@@ -21,6 +21,7 @@ namespace CaltaDex.AdvSystem
 
         public override void Create()
         {
+            new CaltaDex.UI.LoadSprites().DialogSprites();
             controller = UIManager.Create<T>(GameObject.Find("GameSceneParent"), typeof(T).Name);
             setup?.Invoke(controller);
         }

@@ -4,12 +4,12 @@ using UnityEngine;
 namespace CaltaDex.UI
 {
     /// <summary>
-    /// Loads the sprites of the engine's shared windows (gameui/common).
+    /// Loads the sprites of the engine's windows and screens (gameui/common).
     /// </summary>
     public class LoadSprites
     {
         /// <summary>
-        /// The dialog and notice sprites.
+        /// The dialog, notice and engine screen sprites.
         /// </summary>
         public void DialogSprites()
         {
