@@ -28,19 +28,20 @@ namespace CaltaDex
 
         /// <summary>
         /// Puts the canvas's control panel back to its start: last among the canvas's children,
-        /// shown or hidden by flag.
+        /// shown (opaque) or hidden by flag.
         /// </summary>
         public void ResettingControlPanel(GameObject canvas, bool flag)
         {
             Transform panel = canvas.transform.Find("ControlPanel");
             if (panel == null) return;
             panel.SetAsLastSibling();
-            panel.gameObject.SetActive(flag);
+            if (flag) panel.GetComponent<ControlPanel>().Show(1f);
+            else panel.GetComponent<ControlPanel>().Hide();
         }
 
         /// <summary>
         /// Shows the control panel (the canvas's one when panel is null) at the sibling index with
-        /// the alpha; it hides itself once the input is free again.
+        /// the alpha; it clears itself once the input is free again.
         /// </summary>
         public void ShowControlPanel(int siblingIndex, ControlPanel panel, float alpha)
         {

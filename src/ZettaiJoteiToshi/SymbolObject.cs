@@ -34,8 +34,8 @@ namespace ZettaiJoteiToshi
         /// </summary>
         public void Initialize(MapList.D_SymbolPosition symbolPosition)
         {
-            SetPosition(symbolPosition.position_x, symbolPosition.position_y);
             DBUtility_ZettaiJoteiToshi.Instance.UISetupFromDB(SymbolButton, directory, "home_btn_symbol");
+            SetPosition(symbolPosition.position_x, symbolPosition.position_y);
             MapList.S_SymbolList symbolList = MapListManager.Instance.s_symbolList[symbolPosition.pointId];
             if (!symbolList.openFlag)
             {

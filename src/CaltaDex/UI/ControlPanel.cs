@@ -3,22 +3,31 @@ using UnityEngine;
 namespace CaltaDex.UI
 {
     /// <summary>
-    /// The full-screen panel behind a dialog or notice: it dims the screen by its alpha and takes
-    /// the pointer, until the input is free again (StatusManager.isNotUserAction false).
+    /// The full-screen panel behind a dialog or notice. Shown, it dims the screen by its alpha and
+    /// takes the pointer; it goes clear and lets the pointer through once the input is free again
+    /// (StatusManager.isNotUserAction false). It stays active so that it can be found.
     /// </summary>
     public class ControlPanel : MonoBehaviour
     {
         public void Show(float alpha)
         {
-            gameObject.SetActive(true);
-            GetComponent<CanvasGroup>().alpha = alpha;
+            CanvasGroup group = GetComponent<CanvasGroup>();
+            group.alpha = alpha;
+            group.blocksRaycasts = true;
+        }
+
+        public void Hide()
+        {
+            CanvasGroup group = GetComponent<CanvasGroup>();
+            group.alpha = 0f;
+            group.blocksRaycasts = false;
         }
 
         private void Update()
         {
             if (!StatusManager.isNotUserAction)
             {
-                gameObject.SetActive(false);
+                Hide();
             }
         }
     }
