@@ -31,10 +31,10 @@ namespace UnityEngine
 
         public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
 
-        /// <summary>A folder under the system temp folder; tests may point it elsewhere.</summary>
+        /// <summary>A folder of this process under the system temp folder; tests may point it elsewhere.</summary>
         public static string temporaryCachePath
         {
-            get { return Ensure(tempPath ?? Path.Combine(Path.GetTempPath(), "caltadex", "cache")); }
+            get { return Ensure(tempPath ?? Path.Combine(Path.GetTempPath(), "caltadex", "cache-" + Environment.ProcessId)); }
             set { tempPath = value; }
         }
 

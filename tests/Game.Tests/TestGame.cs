@@ -15,7 +15,7 @@ public static class TestGame
 {
     static TestGame()
     {
-        string root = Path.Combine(Path.GetTempPath(), "caltadex-tests");
+        string root = Path.Combine(Path.GetTempPath(), "caltadex-tests", System.Environment.ProcessId.ToString());
         Application.temporaryCachePath = Path.Combine(root, "cache");
         Application.persistentDataPath = Path.Combine(root, "persistent");
     }
