@@ -114,6 +114,8 @@ namespace DG.Tweening.Core
             foreach (Tween t in Snapshot())
             {
                 if (!t.active) continue;
+                // Like DOTween's safe mode: a tween whose target object was destroyed just stops.
+                if (t.target is UnityEngine.Object o && o == null) { Stop(t); continue; }
                 try
                 {
                     if (!t.started) { t.started = true; t.CaptureStart(); }
