@@ -27,14 +27,15 @@ namespace CaltaDex
         }
 
         /// <summary>
-        /// Puts the canvas's control panel back to its start: last among the canvas's children,
+        /// Puts the canvas's control panel back to its start: first among the canvas's children
+        /// (behind everything, so that ShowControlPanel can lift it to just behind a window),
         /// shown (opaque) or hidden by flag.
         /// </summary>
         public void ResettingControlPanel(GameObject canvas, bool flag)
         {
             Transform panel = canvas.transform.Find("ControlPanel");
             if (panel == null) return;
-            panel.SetAsLastSibling();
+            panel.SetAsFirstSibling();
             if (flag) panel.GetComponent<ControlPanel>().Show(1f);
             else panel.GetComponent<ControlPanel>().Hide();
         }

@@ -271,6 +271,7 @@ namespace ZettaiJoteiToshi
                 pointId = string.Empty;
                 enemyId = skullEvent.enemyId;
                 enemyValue = SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetEnemy(enemyId).enemypowervalue;
+                enemyRewardValue = SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetEnemy(enemyId).battlereward;
                 winLabel = string.Empty;
                 loseLabel = skullEvent.turnOverLabel;
 

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Reflection;
 using System.Text;
 using CaltaDex;
 using CaltaDex.System;
@@ -31,7 +32,12 @@ public static class TestGame
     /// <summary>Boots again, keeping the settings and saves (a restart of the program).</summary>
     public static void Restart()
     {
+        // A new program has none of the game's single plain objects yet.
+        typeof(ZettaiJoteiToshi.MapListManager).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        typeof(GameOrderAnalysis).GetField("gameOrderAnalysis", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        typeof(ZettaiJoteiToshi.DialogManager_ZettaiJoteiToshi).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         StatusManager.isFirstStart = true;
+        StatusManager.isNotUserAction = StatusManager.isWaiting = StatusManager.isSceneFromLoad = false;
         UserSaveData.Reload();
         Player.Boot();
     }

@@ -38,6 +38,8 @@ namespace CaltaDex.AdvSystem
         /// </summary>
         private void NewGame()
         {
+            // A second click while the title fades out would start a second story scene.
+            if (SceneManager.Instance.IsFading) return;
             MapListManager.Instance.InitSaveList();
             SingletonMonoBehaviour<GlobalManager>.Instance.ResetIngames();
             MapListManager.Instance.InitD_VariableValue();

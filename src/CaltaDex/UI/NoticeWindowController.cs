@@ -34,6 +34,7 @@ namespace CaltaDex.UI
         private UnityAction endEvent;
         private PositionType positionType;
         private bool clicked;
+        private bool ended;
         private readonly string directory = "common/";
 
         private void Awake()
@@ -89,8 +90,17 @@ namespace CaltaDex.UI
             }
             yield return Wait(group.DOFade(0f, time));
             UnityAction events = endEvent;
+            ended = true;
             DestroyImmediate(gameObject);
             events?.Invoke();
+        }
+
+        /// <summary>
+        /// A notice taken away with its screen before it ended frees the input it held.
+        /// </summary>
+        private void OnDestroy()
+        {
+            if (!ended) StatusManager.isNotUserAction = false;
         }
 
         private static IEnumerator Wait(Tween tween)

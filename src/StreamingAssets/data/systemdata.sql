@@ -34,7 +34,40 @@ INSERT INTO "uigis" VALUES
   (11, 'common_notice_bg', 'common_notice_bg', '', 1, 290, -40, 700, 80, 0, 0, 0.3, 0, 0, 0),
   (12, 'common_notice_icon', 'common_notice_icon', '', 1, 16, -16, 48, 48, 0, 0, 0.0, 0, 0, 0),
   (13, 'common_notice_text', '', '', 1, 80, -20, 600, 40, 0, 24, 0.0, 0, 0, 0),
-  (14, 'voice_test_1', 'voice_test_1', 'Voice test.', 1, 40, -40, 0, 0, 0, 0, 0.0, 1, 12, 3);
+  (14, 'voice_test_1', 'voice_test_1', 'Voice test.', 1, 40, -40, 0, 0, 1, 0, 0.0, 1, 12, 3),
+  (15, 'save_bg', 'save_bg', '', 1, 340, -210, 600, 300, 0, 0, 0.0, 0, 0, 0),
+  (16, 'save_text_title', '', '', 1, 380, -220, 520, 40, 0, 28, 0.0, 0, 0, 0),
+  (17, 'save_btn_slot1', 'save_btn_slot1', 'Slot 1.', 1, 380, -270, 0, 0, 0, 0, 0.0, 0, 0, 0),
+  (18, 'save_btn_slot2', 'save_btn_slot2', 'Slot 2.', 1, 380, -330, 0, 0, 0, 0, 0.0, 0, 0, 0),
+  (19, 'save_btn_slot3', 'save_btn_slot3', 'Slot 3.', 1, 380, -390, 0, 0, 0, 0, 0.0, 0, 0, 0),
+  (20, 'save_text_slot1', '', '', 1, 180, -8, 340, 32, 0, 22, 0.0, 0, 0, 0),
+  (21, 'save_text_slot2', '', '', 1, 180, -8, 340, 32, 0, 22, 0.0, 0, 0, 0),
+  (22, 'save_text_slot3', '', '', 1, 180, -8, 340, 32, 0, 22, 0.0, 0, 0, 0),
+  (23, 'save_btn_back', 'save_btn_back', 'Back.', 1, 560, -450, 0, 0, 0, 0, 0.0, 0, 0, 0),
+  (24, 'help_bg', 'help_bg', '', 1, 340, -210, 600, 300, 0, 0, 0.0, 0, 0, 0),
+  (25, 'help_line1', '', 'Click an open point on the map to clear it or to fight its enemy.', 1, 380, -230, 520, 60, 0, 22, 0.0, 0, 0, 0),
+  (26, 'help_line2', '', 'Each cleared point uses a turn; clear the stage before the turns run out.', 1, 380, -300, 520, 60, 0, 22, 0.0, 0, 0, 0),
+  (27, 'help_line3', '', 'Win battles and meet allies to raise your combat power.', 1, 380, -370, 520, 60, 0, 22, 0.0, 0, 0, 0),
+  (28, 'help_btn_back', 'help_btn_back', 'Back.', 1, 560, -450, 0, 0, 0, 0, 0.0, 0, 0, 0),
+  (29, 'config_bg', 'config_bg', '', 1, 340, -210, 600, 300, 0, 0, 0.0, 0, 0, 0),
+  (30, 'config_btn_dialog', 'config_btn_dialog', 'Ask before acting on the map.', 1, 400, -240, 0, 0, 0, 0, 0.0, 0, 0, 0),
+  (31, 'config_btn_report', 'config_btn_report', 'Show the notices on the map.', 1, 400, -300, 0, 0, 0, 0, 0.0, 0, 0, 0),
+  (32, 'config_text_help', '', '', 1, 380, -370, 520, 60, 0, 22, 0.0, 0, 0, 0),
+  (33, 'config_btn_back', 'config_btn_back', 'Back.', 1, 560, -450, 0, 0, 0, 0, 0.0, 0, 0, 0);
+
+-- A config slider for the slider set-up (base cfg_bgm: cfg_bgm_arow, _controlbar, _controlknob, the buttons
+-- cfg_btn_bgm_up/_down, the texts cfg_area_bgm_percent/_percent_text), two choice toggles and a hidden row.
+INSERT INTO "uigis" VALUES
+  (101, 'cfg_bgm_arow', 'cfg_bgm_arow', '', 1, 0, 0, 24, 32, 0, 0, 0.0, 0, 0, 0),
+  (102, 'cfg_bgm_controlbar', 'cfg_bgm_controlbar', 'Music volume.', 1, 400, -200, 300, 20, 0, 0, 0.0, 0, 0, 0),
+  (103, 'cfg_bgm_controlknob', 'cfg_bgm_controlknob', '', 1, 0, 0, 0, 0, 0, 0, 0.0, 0, 0, 0),
+  (104, 'cfg_btn_bgm_up', 'cfg_btn_bgm_up', '', 1, 720, -190, 0, 0, 0, 0, 0.0, 0, 0, 0),
+  (105, 'cfg_btn_bgm_down', 'cfg_btn_bgm_down', '', 1, 340, -190, 0, 0, 0, 0, 0.0, 0, 0, 0),
+  (106, 'cfg_area_bgm_percent', '', '', 1, 780, -200, 60, 30, 0, 20, 0.0, 0, 0, 0),
+  (107, 'cfg_area_bgm_percent_text', '', '', 1, 840, -200, 30, 30, 0, 18, 0.0, 0, 0, 0),
+  (108, 'cfg_choice_1', 'cfg_choice_1', 'Pick one.', 1, 400, -260, 0, 0, 0, 0, 0.0, 0, 0, 0),
+  (109, 'cfg_choice_2', 'cfg_choice_2', '', 1, 480, -260, 0, 0, 0, 0, 0.0, 0, 0, 0),
+  (110, 'cfg_hidden', 'common_dialog_yes', 'Never shown.', 0, 10, -10, 0, 0, 0, 0, 0.0, 0, 0, 0);
 
 -- %t is replaced by a value (turns left).
 DROP TABLE IF EXISTS "dialog_msg";
