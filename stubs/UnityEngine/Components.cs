@@ -143,7 +143,7 @@ namespace UnityEngine
         void ITicked.Tick(float deltaTime) { normalized += deltaTime * speed; }
     }
 
-    public sealed class ParticleSystem : Component, ITicked
+    public sealed class ParticleSystem : Component
     {
         public float startLifetime = 1f;
         public bool playOnAwake;
@@ -153,7 +153,6 @@ namespace UnityEngine
         public void Play() { playing = true; }
         public void Stop() { playing = false; }
         public MainModule main { get { return new MainModule(this); } }
-        void ITicked.Tick(float deltaTime) { }
 
         public struct MainModule
         {

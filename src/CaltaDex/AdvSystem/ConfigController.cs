@@ -33,8 +33,7 @@ namespace CaltaDex.AdvSystem
             reportToggle.SetIsOn(config.isShowReportMsg);
             dialogToggle.ToggleComponent.onValueChanged.AddListener(on => { config.isShowDialog = on; UserSaveData.Save(); });
             reportToggle.ToggleComponent.onValueChanged.AddListener(on => { config.isShowReportMsg = on; UserSaveData.Save(); });
-            db.UISetupFromDB(backButton, directory, backButton.name);
-            backButton.onClick.AddListener(() => SystemUtility.GetInstance().BackButton_Click(SceneManager.FadeType.None));
+            SetupBackButton(backButton);
         }
     }
 }

@@ -26,8 +26,7 @@ namespace CaltaDex.AdvSystem
                 db.UISetupFromDB(line, line.name);
                 line.text = GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(line.name).uigishelptext;
             }
-            db.UISetupFromDB(backButton, directory, backButton.name);
-            backButton.onClick.AddListener(() => SystemUtility.GetInstance().BackButton_Click(SceneManager.FadeType.None));
+            SetupBackButton(backButton);
         }
     }
 }

@@ -28,8 +28,7 @@ namespace CaltaDex.AdvSystem
             db.UISetupFromDB(background, directory, background.name);
             db.UISetupFromDB(titleText, titleText.name);
             titleText.text = saveMode ? "Save" : "Load";
-            db.UISetupFromDB(backButton, directory, backButton.name);
-            backButton.onClick.AddListener(() => SystemUtility.GetInstance().BackButton_Click(SceneManager.FadeType.None));
+            SetupBackButton(backButton);
             for (int i = 0; i < slotButtons.Count; i++)
             {
                 string slot = AdvSystemUtility.Slots[i];

@@ -10,7 +10,7 @@ namespace CaltaDex.UI
     {
         public List<ToggleButtonController> MultiToggleButtons = new List<ToggleButtonController>();
 
-        public void SetupComponent(string[] spriteKeys)
+        public virtual void SetupComponent(string[] spriteKeys)
         {
             foreach (ToggleButtonController old in MultiToggleButtons) Destroy(old.gameObject);
             MultiToggleButtons.Clear();
