@@ -45,6 +45,7 @@ namespace CaltaDex.AdvSystem
         /// <summary>
         /// Loads the scenario file to start at the label (colon removed), or at startLine when it is
         /// 0 or more (a save being resumed). The adventure scene starts it once it is shown.
+        /// startText and fromLoad only complete the callers' five-argument form.
         /// </summary>
         public void LoadScenarioFile(string fileName, string label, string startText = "", int startLine = -1, bool fromLoad = false)
         {
