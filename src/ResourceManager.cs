@@ -81,13 +81,14 @@ public class ResourceManager : SingletonMonoBehaviour<ResourceManager>
     }
 
     /// <summary>
-    /// Loads loose files given by their full paths.
+    /// Loads loose files given by their full paths; images already held are not read again.
     /// </summary>
     public void Load(string[] pngPaths, string[] xmlPaths)
     {
         Dictionary<string, byte[]> images = new Dictionary<string, byte[]>();
         foreach (string path in pngPaths)
         {
+            if (spriteDic.ContainsKey(SpriteKey(path))) continue;
             images[path] = File.ReadAllBytes(path);
         }
         Dictionary<string, string> xmls = new Dictionary<string, string>();
