@@ -859,8 +859,9 @@ namespace ZettaiJoteiToshi
                     if (MapListManager.Instance.s_mapList.TurnOver() == true)
                     {
                         // On turn over, the turn-over scenario loads with the same label handling
-                        // as GoToAdventure. The return skips the panel hide, the notice chain and
-                        // InitBattleSet.
+                        // as GoToAdventure. The return skips the panel hide and the notice chain;
+                        // the battle set paid above is cleared first.
+                        MapListManager.Instance.s_battleSet.InitBattleSet();
                         var split = "/";
                         var label = MapListManager.Instance.s_mapList.turnOverLabel.Replace(":", string.Empty);
                         var fullFileName = GlobalManager.Instance.GetAllGlobalLabel()[label];

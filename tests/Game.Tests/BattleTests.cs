@@ -156,7 +156,7 @@ public class BattleTests
         Assert.Equal(0.35f, TestGame.Find<SpriteRenderer>("PlayerCutIn(Clone)").color.r, 3);
 
         TestGame.Run("wait 0.1", "click battle_transparent", "wait 1.5");
-        Assert.Equal("The Iron Guard is too strong. We retreat.", Text("adv_text"));
+        Assert.Equal("The Iron Guard is too strong. Our army is broken.", Text("adv_text"));
 
         // A loss with no label (enemy1 150 against an army of 100): the panel takes no click
         // before the result, and the click on it stays on the result.

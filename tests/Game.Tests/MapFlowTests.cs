@@ -156,6 +156,13 @@ public class MapFlowTests
         Assert.Equal(Msg("mes_lose01"), Notice());
         Play("wait 3");
         Assert.Equal("e2_lose", Label);
+
+        // The lose story ends the game: the title, and a new game from there starts clean.
+        Play("click adv_window", "wait 1.5");
+        Assert.IsType<ScreenScene<TitleController>>(Scene);
+        Play("click title_btn_newgame", "wait 1.2", "click adv_window", "click adv_window", "wait 5");
+        Assert.Equal(("1", "200", "enemy", "closed", "", null), (Area("curentturn"), Area("powervalue"), Icon("s1_enemy1"),
+            Icon("s1_enemy2"), M.s_battleSet.enemyId, Notice()));
     }
 
     [Fact]
@@ -225,7 +232,7 @@ public class MapFlowTests
 
         M.s_combatPower.combatPowerValue = 150;   // beats the crew's 120, not 120 raised by half
         Play("click s1_event2", "wait 0.5", "click common_dialog_yes", "wait 1.5", "click adv_window", "click adv_window");
-        Assert.Equal("The crew holds the road for now.", Text("adv_text"));
+        Assert.Equal("The crew holds the road. Our army is broken.", Text("adv_text"));
     }
 
     [Fact]
@@ -268,14 +275,21 @@ public class MapFlowTests
     }
 
     [Fact]
-    public void LastTurnLeadsToTheMapsTurnOverLabel()
+    public void LastTurnLeadsToTheNextStageAndOnTheLastStageToTheTitle()
     {
         ToMap();
+        Skip(true);
         M.s_mapList.currentTurnValue = M.s_mapList.clearTurnValue;
-        Play("click s1_empty", "wait 6");
+        Play("click s1_enemy1", "wait 0.5", "click common_dialog_yes", "wait 9");
         Assert.Equal("stage1_turnover", Label);
         Play("click adv_window", "wait 1.5");
-        Assert.Equal("Stage 2", Area("mapname1"));
+        Assert.Equal(("Stage 2", "250"), (Area("mapname1"), Area("powervalue")));   // the battle's 50, paid once
+
+        M.s_mapList.currentTurnValue = M.s_mapList.clearTurnValue;
+        Play("click s2_empty", "wait 6");
+        Assert.Equal("stage2_turnover", Label);
+        Play("click adv_window", "wait 1.5");
+        Assert.IsType<ScreenScene<TitleController>>(Scene);
     }
 
     [Fact]

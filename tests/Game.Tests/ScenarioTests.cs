@@ -10,8 +10,8 @@ using ZettaiJoteiToshi;
 
 /// <summary>
 /// The scenario engine on the shipped scenario files: the new game and its opening, the orders
-/// (\MAP, \SET, \BATTLE, \POWER, \TURNCOUNT, \BATTLERETURN), a label reached from the map, and the
-/// errors of an unknown order or label.
+/// (\MAP, \SET, \BATTLE, \POWER, \TURNCOUNT, \BATTLERETURN), a label reached from the map, a file
+/// that runs out (the title), and the errors of an unknown order or label.
 /// </summary>
 public class ScenarioTests : IDisposable
 {
@@ -88,12 +88,9 @@ public class ScenarioTests : IDisposable
         Assert.Equal((220, "220"), (Map.s_combatPower.combatPowerValue, Text("home_area_powervalue")));
         Assert.Equal("1", GlobalManager.Instance.GetAllIngames()["skull_1"]);
 
-        Story("skull_turnover");                // "We lose time": two turns used
-        Assert.Equal("The skull raiders strike. We lose time.", Text("adv_text"));
-        Assert.DoesNotContain("error:", TestGame.Run("click adv_window", "wait 5"));
-        Assert.Equal(3, Map.s_mapList.currentTurnValue);
-        // Back on the map at turn 3, the broadcast of turn 3 starts.
-        Assert.Equal("A broadcast rings out over the town: \"Stand strong against the invaders!\"", Text("adv_text"));
+        Story("chara2");                        // \POWER("20"), \TURNCOUNT("1"): a day used
+        Assert.DoesNotContain("error:", TestGame.Run("click adv_window", "click adv_window", "wait 5"));
+        Assert.Equal(("240", "2"), (Text("home_area_powervalue"), Text("home_area_curentturn")));
     }
 
     [Fact]
@@ -114,21 +111,19 @@ public class ScenarioTests : IDisposable
     }
 
     [Fact]
-    public void BattleWithSkipOnLosesToTheLoseLabelAndReturnsToTheBattleSetLabel()
+    public void BattleWithSkipOnLosesToTheLoseLabelWhoseFileEndsTheGameAtTheTitle()
     {
         NewGameToMap();
         Map.s_mapList.battleSkipFlag = true;
-        BattleAt("s1_enemy2");                  // Iron Guard 400 against 200, labels :e2_win / :e2_lose
+        BattleAt("s1_enemy2");                  // Iron Guard 400 against 200
 
         Story("event2");
         TestGame.Run("click adv_window", "click adv_window");
-        Assert.Equal("The crew holds the road for now.", Text("adv_text"));
-        TestGame.Run("click adv_window");       // \BATTLERETURN
-        Assert.Equal("The Iron Guard is too strong. We retreat.", Text("adv_text"));
-        Assert.IsType<AdventureSceneController>(SceneManager.Instance.CurrentScene);
+        Assert.Equal("The crew holds the road. Our army is broken.", Text("adv_text"));
 
-        Assert.DoesNotContain("error:", TestGame.Run("click adv_window", "wait 5"));
-        Assert.IsType<MapSceneController>(SceneManager.Instance.CurrentScene);
+        Assert.DoesNotContain("error:", TestGame.Run("click adv_window", "wait 1.5"));
+        Assert.IsType<ScreenScene<TitleController>>(SceneManager.Instance.CurrentScene);
+        Assert.False(Map.s_symbolList["s1_enemy2"].clearFlag);
     }
 
     [Fact]

@@ -10,7 +10,8 @@ namespace CaltaDex.AdvSystem
 {
     /// <summary>
     /// The adventure engine: runs a scenario file from a label. A line ":name" is a label, a line
-    /// starting with "\" an order, any other line a text shown until the next click.
+    /// starting with "\" an order, any other line a text shown until the next click. A file that
+    /// runs out ends the game at the title.
     /// </summary>
     public class AdvSystemCore
     {
@@ -88,7 +89,12 @@ namespace CaltaDex.AdvSystem
             {
                 if (nextLine >= lines.Count)
                 {
-                    throw new InvalidOperationException("Scenario " + FileName + " ends after :" + Label + " with no order that leads on");
+                    // The story ends the game: its window goes, as on \MAP, and the title comes
+                    // as from the pop-up menu's Title button.
+                    GameManager.Instance.WrapperManager.GraphicWrapper.Destroy();
+                    GameManager.Instance.WrapperManager.SelectWrapper.DeleteMenu();
+                    AdvSystemUtility.GetInstance().TitleButton_Click();
+                    return;
                 }
                 int index = nextLine++;
                 string line = lines[index].Trim();
