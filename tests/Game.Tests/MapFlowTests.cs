@@ -188,13 +188,15 @@ public class MapFlowTests
     }
 
     [Fact]
-    public void MenuButtonAndRightClickOpenThePopUpMenu()
+    public void MenuButtonAndRightClickOpenThePopUpMenuButNotOverADialog()
     {
         ToMap();
         Play("click home_btn_menu", "wait 1");
         Assert.True(Shown("GamePopUpMenuSceneController"));
         ToMap();
-        Play("rclick", "wait 1");
+        Play("click s1_enemy1", "wait 0.5", "rclick", "wait 1");
+        Assert.False(Shown("popup_menu_bg"));
+        Play("click common_dialog_no", "wait 1", "rclick", "wait 1");
         Assert.True(Shown("popup_menu_bg"));
     }
 

@@ -7,6 +7,7 @@ namespace CaltaDex.AdvSystem
 {
     /// <summary>
     /// Runs the current scene and the overlay scenes over it. Only the top scene gets UpdateScene.
+    /// A scene change closes the overlays of the old scene.
     /// </summary>
     public class SceneManager : SingletonMonoBehaviour<SceneManager>
     {
@@ -61,6 +62,8 @@ namespace CaltaDex.AdvSystem
                     {
                         yield return WaitFor(current.Fade(0f, fadeTime));
                     }
+                    // One opened during the fade-out goes with the old scene too.
+                    CloseOverlays();
                     current.Destroy();
                 }
                 current = request.Key;
@@ -124,10 +127,13 @@ namespace CaltaDex.AdvSystem
             }
         }
 
+        /// <summary>
+        /// No scene acts on input while a fade runs or a dialog or notice holds it.
+        /// </summary>
         private void Update()
         {
             SceneBase top = TopScene;
-            if (top != null)
+            if (top != null && !IsFading && !StatusManager.isNotUserAction)
             {
                 top.UpdateScene();
             }

@@ -23,7 +23,7 @@ namespace CaltaDex.AdvSystem
             db.UISetupFromDB(newGameButton, directory, newGameButton.name);
             db.UISetupFromDB(loadButton, directory, loadButton.name);
             newGameButton.onClick.AddListener(NewGame);
-            loadButton.onClick.AddListener(() => AdvSystemUtility.GetInstance().LoadButton_Click());
+            loadButton.onClick.AddListener(Load);
 
             UiBgmSource bgm = GameManager.Instance.AdvSystemCore.DatabaseHolder.GetTitleBgm();
             if (bgm != null)
@@ -31,6 +31,13 @@ namespace CaltaDex.AdvSystem
                 AudioManager.Instance.SetBgmData_ForGame(bgm.bgmName);
                 AudioManager.Instance.PlayLoopBGM_ForGame();
             }
+        }
+
+        private void Load()
+        {
+            // Ignored while the title fades, as New game is.
+            if (SceneManager.Instance.IsFading) return;
+            AdvSystemUtility.GetInstance().LoadButton_Click();
         }
 
         /// <summary>
