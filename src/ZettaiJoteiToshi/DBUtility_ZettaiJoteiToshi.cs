@@ -468,7 +468,7 @@ namespace ZettaiJoteiToshi
 				obj.background.SetNativeSize();
 				obj.background.rectTransform.anchoredPosition = new Vector2((float)(uigisBg.disp_x - uigisFill.disp_x), (float)(uigisBg.disp_y - uigisFill.disp_y));
 				//スプライト設定
-				obj.SliderComponent.fillRect.GetComponent<Image>().sprite = resourceManager.GetSprite(UIDirectoryName + uigisBg.modulename);
+				obj.SliderComponent.fillRect.GetComponent<Image>().sprite = resourceManager.GetSprite(UIDirectoryName + uigisFill.modulename);
 				obj.SliderComponent.handleRect.GetComponent<Image>().sprite = resourceManager.GetSprite(UIDirectoryName + uigisHandle.modulename);
 			}
 

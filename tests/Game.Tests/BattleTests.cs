@@ -171,6 +171,21 @@ public class BattleTests
     }
 
     [Fact]
+    public void ScrollEffectPushesItsSpeedsAndColourIntoItsMaterialEachFrame()
+    {
+        BootToMap();
+        Fight("s1_enemy1", 0);
+        TestGame.Run("wait 1.5");
+
+        SpriteRenderer scroll = TestGame.Find<SpriteRenderer>("Scroll(Clone)");
+        Assert.Equal((1f, 0f, scroll.color), (scroll.material.GetFloat("_XSpeed"), scroll.material.GetFloat("_YSpeed"), scroll.material.GetColor("_Color")));
+        scroll.GetComponent<UVScrollController>().XScrollSpeed = 3f;
+        scroll.color = new Color(1f, 0f, 0f, 0.5f);
+        EngineLoop.Step();
+        Assert.Equal((3f, new Color(1f, 0f, 0f, 0.5f)), (scroll.material.GetFloat("_XSpeed"), scroll.material.GetColor("_Color")));
+    }
+
+    [Fact]
     public void HelpersAndBroadcastBonusShowTheirCutInsAndCountToTheTotalsFromScriptBattleOrder()
     {
         BootToMap();

@@ -67,7 +67,6 @@ public class DataTests
         FontSetting font = Engine.GetFontSetting("common_dialog_text");
         Assert.Equal(("default_font", "#FFFFFF", 24, "2", "200"),
             (font.fontaset, font.fontcolor, font.fontsize, font.alignment_side, font.alignment_length));
-        Assert.Equal("notacolour", Engine.GetFontSetting("common_notice_text").fontcolor);
         Assert.Null(Engine.GetFontSetting("title_bg"));
 
         Assert.Equal("5", Engine.GetIniSetting("text_speed").value);

@@ -3,8 +3,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The first commit's parts that nothing calls: SpriteScaler, UVScrollController and
-/// DOTween Pro's DOSpiral shortcuts, each on plain scene objects under the Unity stand-in.
+/// The first commit's parts that nothing calls: SpriteScaler and DOTween Pro's DOSpiral
+/// shortcuts, each on plain scene objects under the Unity stand-in.
 /// </summary>
 public class PartsTests
 {
@@ -27,31 +27,6 @@ public class PartsTests
         Assert.Equal(0.75f, s.x, 4);
         Assert.Equal(0.75f, s.y, 4);
         Assert.Equal(0.75f, s.z, 4);
-    }
-
-    [Fact]
-    public void UVScrollController_PushesSpeedsAndColourIntoItsMaterialEachFrame()
-    {
-        EngineLoop.Reset();
-        GameObject go = new GameObject("scroll");
-        SpriteRenderer renderer = go.AddComponent<SpriteRenderer>();
-        renderer.color = new Color(0.2f, 0.4f, 0.6f, 0.8f);
-        UVScrollController scroll = go.AddComponent<UVScrollController>();
-        scroll.XScrollSpeed = 0.25f;
-        scroll.YScrollSpeed = -1.5f;
-
-        EngineLoop.Step();
-        Assert.Equal(0.25f, renderer.material.GetFloat("_XSpeed"));
-        Assert.Equal(-1.5f, renderer.material.GetFloat("_YSpeed"));
-        Assert.Equal(new Color(0.2f, 0.4f, 0.6f, 0.8f), renderer.material.GetColor("_Color"));
-
-        // Changes made later reach the material on the next frame.
-        scroll.XScrollSpeed = 3f;
-        renderer.color = new Color(1f, 0f, 0f, 0.5f);
-        EngineLoop.Run(2 * EngineLoop.FrameTime);
-        Assert.Equal(3f, renderer.material.GetFloat("_XSpeed"));
-        Assert.Equal(new Color(1f, 0f, 0f, 0.5f), renderer.material.GetColor("_Color"));
-        Assert.Empty(EngineLoop.Errors);
     }
 
     [Fact]

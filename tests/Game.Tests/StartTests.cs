@@ -83,22 +83,35 @@ public class StartTests
         Assert.NotNull(resources.GetSprite("common/popup_menu_save_off"));
         Assert.NotNull(resources.GetSprite("chara/home_btn_charaevent1_off"));
 
-        // The archive holds the battle sprites at another size than the loose files.
+        // The archive holds the common and battle sprites at another size than the loose files;
+        // the loose common folder is gone.
         string bin = Path.Combine(Application.streamingAssetsPath, "gameui.bin");
+        string common = Path.Combine(Application.streamingAssetsPath, "gameui", "common");
         try
         {
             using (ZipArchive zip = ZipFile.Open(bin, ZipArchiveMode.Create))
             {
-                foreach (string file in Directory.GetFiles(Path.Combine(Application.streamingAssetsPath, "gameui", "battle"), "*.png"))
+                foreach (string folder in new[] { "common", "battle" })
                 {
-                    using (Stream entry = zip.CreateEntry("gameui/battle/" + Path.GetFileName(file)).Open())
+                    foreach (string file in Directory.GetFiles(Path.Combine(Application.streamingAssetsPath, "gameui", folder), "*.png"))
                     {
-                        byte[] png = File.ReadAllBytes(file);
-                        new byte[] { 0, 0, 0, 7, 0, 0, 0, 5 }.CopyTo(png, 16);
-                        entry.Write(png, 0, png.Length);
+                        using (Stream entry = zip.CreateEntry("gameui/" + folder + "/" + Path.GetFileName(file)).Open())
+                        {
+                            byte[] png = File.ReadAllBytes(file);
+                            new byte[] { 0, 0, 0, 7, 0, 0, 0, 5 }.CopyTo(png, 16);
+                            entry.Write(png, 0, png.Length);
+                        }
                     }
                 }
             }
+            Directory.Move(common, common + ".away");
+
+            TestGame.Boot();
+            resources = ResourceManager.Instance;
+            Assert.Contains("title_btn_newgame [common/title_btn_newgame_off]", TestGame.Run("screen"));
+            Assert.Equal(new Vector2(7, 5), resources.GetSprite("common/title_bg").rect.size);
+            Assert.Empty(EngineLoop.Errors);
+
             MapListManager.Instance.s_battleSet.enemyId = "enemy1";
             Enemy enemy = DataBaseHolder_ZettaiJoteiToshi.Instance.GetEnemy("enemy1");
 
@@ -112,6 +125,10 @@ public class StartTests
         finally
         {
             File.Delete(bin);
+            if (Directory.Exists(common + ".away"))
+            {
+                Directory.Move(common + ".away", common);
+            }
             MapListManager.Instance.s_battleSet.InitBattleSet();
         }
     }

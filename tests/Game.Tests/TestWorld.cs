@@ -61,19 +61,25 @@ CREATE TABLE guigis (id INTEGER, page TEXT, modulename TEXT, taskname TEXT, visi
     /// <summary>Writes the tiny database and boots the game on it.</summary>
     public static void Boot()
     {
+        Write("gamedata", Sql);
+        TestGame.Boot();
+    }
+
+    /// <summary>Writes the working database name.db from sql, read by the next boot.</summary>
+    public static void Write(string name, string sql)
+    {
         RuntimeHelpers.RunClassConstructor(typeof(TestGame).TypeHandle); // TestGame picks the cache folder
-        string path = Path.Combine(Application.temporaryCachePath, "gamedata.db");
+        string path = Path.Combine(Application.temporaryCachePath, name + ".db");
         File.Delete(path);
         using (var connection = new SqliteConnection("Data Source=" + path + ";Pooling=False"))
         {
             connection.Open();
             using (SqliteCommand command = connection.CreateCommand())
             {
-                command.CommandText = Sql;
+                command.CommandText = sql;
                 command.ExecuteNonQuery();
             }
         }
-        TestGame.Boot();
     }
 
     public static DataBaseHolder_ZettaiJoteiToshi Db

@@ -181,10 +181,6 @@ INSERT INTO "gd_fontsetting" VALUES
   (4, 'home_area_mapname1', 'default_font', 'default_material', '#FFFFFF', '#FF6060', '', '', 28, 0.0, 0.0, '2', '200', 1, 0),
   (5, 'home_area_mapname2', 'default_font', 'default_material', '#FFFFFF', '#FF6060', '', '', 20, 0.0, 0.0, '2', '200', 0, 0);
 
--- The config slider's percent sign: a colour that does not parse (its colour and place stay as they are).
-INSERT INTO "gd_fontsetting" VALUES
-  (101, 'cfg_area_se_percent_text', 'default_font', 'default_material', 'notacolour', '', '', '', 18, 1.5, 0.0, '4', '100', 1, 1);
-
 -- Game UI rows. Image rows: top-left corner, y negative downward. Text rows without a font row: max_value = font size. help_text of home_icon_mapname, home_bg_phase, home_area_turngage = skull colour.
 DROP TABLE IF EXISTS "guigis";
 CREATE TABLE "guigis" (
@@ -291,14 +287,3 @@ INSERT INTO "guigis" VALUES
   (73, 'popup', 'popup_menu_qload', 'popup_menu_qload', 1, 1, 0.0, 0.0, 0.0, 1040.0, -312.0, '', 0, 0, 0, 0, 'se_click', 'se_cursor', 0, 0, 0, 0, 0, 0, 'Quick load.', ''),
   (74, 'popup', 'popup_menu_title', 'popup_menu_title', 1, 1, 0.0, 0.0, 0.0, 1040.0, -376.0, '', 0, 0, 0, 0, 'se_click', 'se_cursor', 0, 0, 0, 0, 0, 0, 'Back to the title.', ''),
   (75, 'popup', 'popup_menu_help', 'popup_menu_help', 1, 1, 0.0, 0.0, 0.0, 1040.0, -440.0, '', 0, 0, 0, 0, 'se_click', 'se_cursor', 0, 0, 0, 0, 0, 0, 'How to play.', '');
-
--- A config slider for the slider set-up (base cfg_se: cfg_se_nob, cfg_se_up, cfg_se_down, the texts
--- cfg_area_se_percent/_percent_text) and two choice toggles; sprites in common/.
-INSERT INTO "guigis" VALUES
-  (101, 'config', 'cfg_bgm_arow', 'cfg_se_nob', 1, 1, 0.0, 0.0, 0.0, 400.0, -300.0, '', 0, 0, 0, 0, '', '', 300, 20, 0, 0, 0, 0, '', ''),
-  (102, 'config', 'cfg_btn_bgm_up', 'cfg_se_up', 1, 1, 0.0, 0.0, 0.0, 720.0, -290.0, '', 0, 0, 0, 0, 'se_click', 'se_cursor', 80, 24, 0, 0, 0, 0, '', ''),
-  (103, 'config', 'cfg_btn_bgm_down', 'cfg_se_down', 1, 1, 0.0, 0.0, 0.0, 340.0, -290.0, '', 0, 0, 0, 0, 'se_click', 'se_cursor', 0, 0, 0, 0, 0, 0, '', ''),
-  (104, 'config', '', 'cfg_area_se_percent', 1, 1, 0.0, 0.0, 0.0, 780.0, -300.0, '', 0, 0, 0, 0, '', '', 60, 30, 0, 20, 0, 0, '', ''),
-  (105, 'config', '', 'cfg_area_se_percent_text', 1, 1, 0.0, 0.0, 0.0, 840.0, -300.0, '', 0, 0, 0, 0, '', '', 30, 30, 0, 18, 0, 0, '', ''),
-  (106, 'config', 'cfg_choice_1', 'cfg_choice_1', 1, 1, 0.0, 0.0, 0.0, 400.0, -360.0, '', 0, 0, 0, 0, '', '', 64, 40, 0, 0, 0, 0, '', ''),
-  (107, 'config', 'cfg_choice_2', 'cfg_choice_2', 0, 1, 0.0, 0.0, 0.0, 480.0, -360.0, '', 0, 0, 0, 0, '', '', 0, 0, 0, 0, 0, 0, '', '');

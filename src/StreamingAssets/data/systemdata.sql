@@ -55,20 +55,6 @@ INSERT INTO "uigis" VALUES
   (32, 'config_text_help', '', '', 1, 380, -370, 520, 60, 0, 22, 0.0, 0, 0, 0),
   (33, 'config_btn_back', 'config_btn_back', 'Back.', 1, 560, -450, 0, 0, 0, 0, 0.0, 0, 0, 0);
 
--- A config slider for the slider set-up (base cfg_bgm: cfg_bgm_arow, _controlbar, _controlknob, the buttons
--- cfg_btn_bgm_up/_down, the texts cfg_area_bgm_percent/_percent_text), two choice toggles and a hidden row.
-INSERT INTO "uigis" VALUES
-  (101, 'cfg_bgm_arow', 'cfg_bgm_arow', '', 1, 0, 0, 24, 32, 0, 0, 0.0, 0, 0, 0),
-  (102, 'cfg_bgm_controlbar', 'cfg_bgm_controlbar', 'Music volume.', 1, 400, -200, 300, 20, 0, 0, 0.0, 0, 0, 0),
-  (103, 'cfg_bgm_controlknob', 'cfg_bgm_controlknob', '', 1, 0, 0, 0, 0, 0, 0, 0.0, 0, 0, 0),
-  (104, 'cfg_btn_bgm_up', 'cfg_btn_bgm_up', '', 1, 720, -190, 0, 0, 0, 0, 0.0, 0, 0, 0),
-  (105, 'cfg_btn_bgm_down', 'cfg_btn_bgm_down', '', 1, 340, -190, 0, 0, 0, 0, 0.0, 0, 0, 0),
-  (106, 'cfg_area_bgm_percent', '', '', 1, 780, -200, 60, 30, 0, 20, 0.0, 0, 0, 0),
-  (107, 'cfg_area_bgm_percent_text', '', '', 1, 840, -200, 30, 30, 0, 18, 0.0, 0, 0, 0),
-  (108, 'cfg_choice_1', 'cfg_choice_1', 'Pick one.', 1, 400, -260, 0, 0, 0, 0, 0.0, 0, 0, 0),
-  (109, 'cfg_choice_2', 'cfg_choice_2', '', 1, 480, -260, 0, 0, 0, 0, 0.0, 0, 0, 0),
-  (110, 'cfg_hidden', 'common_dialog_yes', 'Never shown.', 0, 10, -10, 0, 0, 0, 0, 0.0, 0, 0, 0);
-
 -- %t is replaced by a value (turns left).
 DROP TABLE IF EXISTS "dialog_msg";
 CREATE TABLE "dialog_msg" (
@@ -92,7 +78,6 @@ INSERT INTO "dialog_msg" VALUES
   (12, 'mes_bad01', 'ok', 'Skull raiders are coming! %t turns left.'),
   (13, 'mes_mapinfomation', 'ok', 'Choose a point on the map.');
 
--- common_notice_text has a colour that does not parse (its colour and place stay as they are).
 DROP TABLE IF EXISTS "fontsetting";
 CREATE TABLE "fontsetting" (
   "id" INTEGER NOT NULL,
@@ -112,7 +97,7 @@ CREATE TABLE "fontsetting" (
 INSERT INTO "fontsetting" VALUES
   (1, 'adv_text', 'default_font', 'default_material', '#FFFFFF', '', '', '', 26, 0.0, 0.0, '1', '100'),
   (2, 'common_dialog_text', 'default_font', 'default_material', '#FFFFFF', '', '', '', 24, 0.0, 0.0, '2', '200'),
-  (3, 'common_notice_text', 'default_font', 'default_material', 'notacolour', '', '', '', 24, 0.0, 0.0, '1', '200');
+  (3, 'common_notice_text', 'default_font', 'default_material', '#FFFFFF', '', '', '', 24, 0.0, 0.0, '1', '200');
 
 DROP TABLE IF EXISTS "inisetting";
 CREATE TABLE "inisetting" (
