@@ -48,7 +48,7 @@ namespace ZettaiJoteiToshi
         /// <summary>
         /// The icon of an open point: cleared, locked, event, enemy, else a plain site.
         /// </summary>
-        public static SymbolIconType GetIconType(MapList.S_SymbolList symbolList)
+        private static SymbolIconType GetIconType(MapList.S_SymbolList symbolList)
         {
             if (symbolList.clearFlag) return SymbolIconType.flagPoint;
             if (symbolList.lockFlag) return SymbolIconType.lockPoint;

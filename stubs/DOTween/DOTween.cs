@@ -11,17 +11,11 @@ namespace DG.Tweening
     public static class DOTween
     {
         static readonly FloatPlugin floatPlugin = new FloatPlugin();
-        static readonly Vector2Plugin vector2Plugin = new Vector2Plugin();
         static readonly Vector3Plugin vector3Plugin = new Vector3Plugin();
 
         public static TweenerCore<float, float, FloatOptions> To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
         {
             return To(floatPlugin, getter, setter, endValue, duration);
-        }
-
-        public static TweenerCore<Vector2, Vector2, VectorOptions> To(DOGetter<Vector2> getter, DOSetter<Vector2> setter, Vector2 endValue, float duration)
-        {
-            return To(vector2Plugin, getter, setter, endValue, duration);
         }
 
         public static TweenerCore<Vector3, Vector3, VectorOptions> To(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration)
@@ -80,11 +74,7 @@ namespace DG.Tweening
             else TweenManager.Stop(t);
         }
 
-        public static void Complete(this Tween t) { t.Kill(true); }
-
         public static bool IsActive(this Tween t) { return t != null && t.active; }
-
-        public static bool IsComplete(this Tween t) { return t != null && t.completed; }
     }
 
     public static class DOTweenModuleUI
@@ -100,13 +90,6 @@ namespace DG.Tweening
         {
             var t = DOTween.To(colorPlugin, () => target.color, x => target.color = x, new Color(0f, 0f, 0f, endValue), duration).SetTarget(target);
             t.plugOptions.alphaOnly = true;
-            return t;
-        }
-
-        public static TweenerCore<Vector2, Vector2, VectorOptions> DOAnchorPos(this RectTransform target, Vector2 endValue, float duration, bool snapping = false)
-        {
-            var t = DOTween.To(() => target.anchoredPosition, x => target.anchoredPosition = x, endValue, duration).SetTarget(target);
-            t.plugOptions.snapping = snapping;
             return t;
         }
     }

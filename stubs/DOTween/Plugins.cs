@@ -33,15 +33,6 @@ namespace DG.Tweening.Plugins
         }
     }
 
-    public class Vector2Plugin : ABSTweenPlugin<Vector2, Vector2, VectorOptions>
-    {
-        public override Vector2 Evaluate(VectorOptions o, Vector2 start, Vector2 end, float duration, float elapsed, float f)
-        {
-            Vector2 v = f == 1f ? end : new Vector2(start.x + (end.x - start.x) * f, start.y + (end.y - start.y) * f);
-            return o.snapping ? new Vector2(MathF.Round(v.x), MathF.Round(v.y)) : v;
-        }
-    }
-
     public class Vector3Plugin : ABSTweenPlugin<Vector3, Vector3, VectorOptions>
     {
         public override Vector3 Evaluate(VectorOptions o, Vector3 start, Vector3 end, float duration, float elapsed, float f)

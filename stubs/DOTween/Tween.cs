@@ -6,7 +6,7 @@ using DG.Tweening.Plugins.Core;
 
 namespace DG.Tweening
 {
-    public enum Ease { Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic, InQuart, OutQuart, InOutQuart, InQuint, OutQuint, InOutQuint, InExpo, OutExpo, InOutExpo, InCirc, OutCirc, InOutCirc, InBack, OutBack, InOutBack }
+    public enum Ease { Unset, Linear, OutQuad, OutQuint }
 
     public enum SpiralMode { Expand, ExpandThenContract }
 
@@ -18,7 +18,7 @@ namespace DG.Tweening
         internal Ease ease = Ease.OutQuad;
         internal TweenCallback onComplete;
         internal float duration, elapsed;
-        internal bool started, active = true, completed;
+        internal bool started, active = true;
 
         internal Tween() { }
 
@@ -63,39 +63,15 @@ namespace DG.Tweening.Core
 
     internal static class EaseMath
     {
-        const float Overshoot = 1.70158f;
-
-        // Ease values after Linear come in (In, Out, InOut) triples; Out and InOut are derived from the In curve.
+        // The eases that the code and the engine database name; Unset is DOTween's default, OutQuad.
         public static float Evaluate(Ease ease, float t)
         {
             t = Math.Clamp(t, 0f, 1f);
-            if (ease == Ease.Unset) ease = Ease.OutQuad;
-            if (ease == Ease.Linear) return t;
-            int index = ease - Ease.InSine;
-            Ease family = Ease.InSine + index / 3 * 3;
-            switch (index % 3)
+            switch (ease)
             {
-                case 0: return In(family, t, Overshoot);
-                case 1: return 1f - In(family, 1f - t, Overshoot);
-                default:
-                    return t < 0.5f ? In(family, 2f * t, Overshoot * 1.525f) / 2f
-                                    : 1f - In(family, 2f - 2f * t, Overshoot * 1.525f) / 2f;
-            }
-        }
-
-        static float In(Ease family, float t, float s)
-        {
-            switch (family)
-            {
-                case Ease.InSine: return 1f - MathF.Cos(t * MathF.PI / 2f);
-                case Ease.InQuad: return t * t;
-                case Ease.InCubic: return t * t * t;
-                case Ease.InQuart: return t * t * t * t;
-                case Ease.InQuint: return t * t * t * t * t;
-                case Ease.InExpo: return t <= 0f ? 0f : MathF.Pow(2f, 10f * t - 10f);
-                case Ease.InCirc: return 1f - MathF.Sqrt(Math.Max(0f, 1f - t * t));
-                case Ease.InBack: return (s + 1f) * t * t * t - s * t * t;
-                default: return t;
+                case Ease.Linear: return t;
+                case Ease.OutQuint: return 1f - MathF.Pow(1f - t, 5f);
+                default: return 1f - (1f - t) * (1f - t);
             }
         }
     }
@@ -152,7 +128,6 @@ namespace DG.Tweening.Core
             if (!t.started) { t.started = true; t.CaptureStart(); }
             Stop(t);
             t.elapsed = t.duration;
-            t.completed = true;
             t.ApplyEnd();
             t.onComplete?.Invoke();
         }

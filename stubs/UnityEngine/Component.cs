@@ -1,4 +1,4 @@
-// Stand-in for Unity's Component, Behaviour and MonoBehaviour (not Unity): Awake/OnEnable/Start/
+// Stand-in for Unity's Component, Behaviour and MonoBehaviour (not Unity): Awake/Start/
 // Update messages called by the frame loop, and coroutines.
 using System;
 using System.Collections;
@@ -23,8 +23,6 @@ namespace UnityEngine
         public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
 
         public T GetComponentInChildren<T>(bool includeInactive = false) { return owner.GetComponentInChildren<T>(includeInactive); }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return owner.GetComponentsInChildren<T>(includeInactive); }
     }
 
     public class Behaviour : Component
@@ -34,13 +32,7 @@ namespace UnityEngine
         public bool enabled
         {
             get { return behaviourEnabled; }
-            set
-            {
-                if (behaviourEnabled == value) return;
-                behaviourEnabled = value;
-                if (gameObject != null && gameObject.activeInHierarchy && this is MonoBehaviour mb && mb.awoken)
-                    EngineLoop.Send(mb, value ? "OnEnable" : "OnDisable");
-            }
+            set { behaviourEnabled = value; }
         }
 
         public bool isActiveAndEnabled { get { return behaviourEnabled && gameObject != null && gameObject.activeInHierarchy; } }
@@ -62,8 +54,6 @@ namespace UnityEngine
             co.Advance();
             return co;
         }
-
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.Stop(); }
 
         public void StopAllCoroutines()
         {

@@ -9,7 +9,6 @@ namespace UnityEngine
     public sealed class Camera : Behaviour
     {
         public float orthographicSize = 5f;
-        public bool orthographic = true;
 
         public static Camera main
         {
@@ -32,13 +31,11 @@ namespace UnityEngine
     {
         public RenderMode renderMode;
         public Camera worldCamera;
-        public int sortingOrder;
     }
 
     public sealed class CanvasGroup : Behaviour
     {
         public float alpha = 1f;
-        public bool interactable = true;
         public bool blocksRaycasts = true;
     }
 
@@ -68,12 +65,11 @@ namespace UnityEngine
     {
         public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
-        public Vector2 pivot { get; private set; }
         public float pixelsPerUnit { get; private set; }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f)
         {
-            return new Sprite { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit, name = texture != null ? texture.name : string.Empty };
+            return new Sprite { texture = texture, rect = rect, pixelsPerUnit = pixelsPerUnit, name = texture != null ? texture.name : string.Empty };
         }
     }
 
@@ -81,13 +77,6 @@ namespace UnityEngine
     {
         [NonSerialized] readonly Dictionary<string, float> floats = new Dictionary<string, float>();
         [NonSerialized] readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
-
-        public Material(Material source)
-        {
-            name = source.name;
-            foreach (var p in source.floats) floats[p.Key] = p.Value;
-            foreach (var p in source.colors) colors[p.Key] = p.Value;
-        }
 
         internal Material() { }
 
@@ -100,16 +89,14 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        public bool enabled = true;
-        public Material sharedMaterial;
         [NonSerialized] Material instance;
 
-        /// <summary>This renderer's own copy of its material, made on first use.</summary>
+        /// <summary>This renderer's own material, made on first use.</summary>
         public Material material
         {
             get
             {
-                if (instance == null) instance = sharedMaterial != null ? new Material(sharedMaterial) : new Material { name = "Default" };
+                if (instance == null) instance = new Material { name = "Default" };
                 return instance;
             }
             set { instance = value; }
@@ -135,23 +122,19 @@ namespace UnityEngine
         public float speed = 1f;
         public RuntimeAnimatorController runtimeAnimatorController;
         [NonSerialized] float normalized;
-        [NonSerialized] string lastTrigger;
 
-        public void SetTrigger(string name) { lastTrigger = name; normalized = 0f; }
-        public void ResetTrigger(string name) { if (lastTrigger == name) lastTrigger = null; }
+        public void SetTrigger(string name) { normalized = 0f; }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { time = normalized }; }
         void ITicked.Tick(float deltaTime) { normalized += deltaTime * speed; }
     }
 
+    /// <summary>Particles are not drawn here: Play and Stop have nothing to run.</summary>
     public sealed class ParticleSystem : Component
     {
         public float startLifetime = 1f;
-        public bool playOnAwake;
-        [NonSerialized] bool playing;
 
-        public bool isPlaying { get { return playing; } }
-        public void Play() { playing = true; }
-        public void Stop() { playing = false; }
+        public void Play() { }
+        public void Stop() { }
         public MainModule main { get { return new MainModule(this); } }
 
         public struct MainModule
@@ -172,11 +155,6 @@ namespace UnityEngine
     {
         public float length { get; private set; }
 
-        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
-        {
-            return new AudioClip { name = name, length = frequency > 0 ? (float)lengthSamples / frequency : 0f };
-        }
-
         /// <summary>Reads the length from a RIFF/WAVE header.</summary>
         internal static AudioClip FromWav(string name, byte[] data)
         {
@@ -195,7 +173,6 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool loop;
-        public float volume = 1f;
         [NonSerialized] bool playing;
         [NonSerialized] float played;
 
@@ -203,7 +180,6 @@ namespace UnityEngine
         public float time { get { return played; } }
         public void Play() { playing = clip != null; played = 0f; }
         public void Stop() { playing = false; played = 0f; }
-        public void Pause() { playing = false; }
 
         void ITicked.Tick(float deltaTime)
         {

@@ -1,6 +1,6 @@
 // Stand-in for Unity's player loop (not Unity). The host (player/ or a test) calls Step() once per
-// frame: time advances by 1/60 s, scripts get Start and Update, coroutines resume, animators,
-// particles and sounds advance, DOTween tweens run, then destroyed objects go and the frame's input
+// frame: time advances by 1/60 s, scripts get Start and Update, coroutines resume, animators
+// and sounds advance, DOTween tweens run, then destroyed objects go and the frame's input
 // is cleared.
 using System;
 using System.Collections.Generic;
@@ -14,7 +14,6 @@ namespace UnityEngine
 
         internal static readonly List<GameObject> roots = new List<GameObject>();
         internal static readonly List<Object> pendingDestroy = new List<Object>();
-        internal static readonly List<KeyValuePair<float, Object>> delayedDestroy = new List<KeyValuePair<float, Object>>();
         internal static readonly List<Exception> errors = new List<Exception>();
         static readonly Dictionary<string, MethodInfo> messages = new Dictionary<string, MethodInfo>();
         static double clock;
@@ -57,11 +56,7 @@ namespace UnityEngine
             }
             try { DG.Tweening.Core.TweenManager.Update(FrameTime); }
             catch (Exception e) { Debug.LogException(e); }
-            foreach (MonoBehaviour mb in ActiveScripts())
-                if (mb.started && Live(mb)) Send(mb, "LateUpdate");
 
-            for (int i = delayedDestroy.Count - 1; i >= 0; i--)
-                if (delayedDestroy[i].Key <= Time.time) { pendingDestroy.Add(delayedDestroy[i].Value); delayedDestroy.RemoveAt(i); }
             while (pendingDestroy.Count > 0)
             {
                 Object[] batch = pendingDestroy.ToArray();
@@ -77,7 +72,6 @@ namespace UnityEngine
             foreach (GameObject go in roots.ToArray()) DestroyNow(go);
             roots.Clear();
             pendingDestroy.Clear();
-            delayedDestroy.Clear();
             errors.Clear();
             Array.Clear(Input.down, 0, Input.down.Length);
             DG.Tweening.Core.TweenManager.Reset();
@@ -131,7 +125,6 @@ namespace UnityEngine
         {
             if (!(c is MonoBehaviour mb) || mb.destroyed) return;
             if (!mb.awoken) { mb.awoken = true; Send(mb, "Awake"); }
-            if (mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) Send(mb, "OnEnable");
         }
 
         internal static void Enable(GameObject go)
@@ -145,11 +138,7 @@ namespace UnityEngine
         internal static void Disable(GameObject go)
         {
             foreach (Component c in go.components.ToArray())
-                if (c is MonoBehaviour mb && mb.awoken)
-                {
-                    mb.StopAllCoroutines();
-                    if (mb.enabled) Send(mb, "OnDisable");
-                }
+                if (c is MonoBehaviour mb && mb.awoken) mb.StopAllCoroutines();
             foreach (Transform child in go.transform.children.ToArray())
                 if (child.gameObject.activeSelf) Disable(child.gameObject);
         }
@@ -160,13 +149,11 @@ namespace UnityEngine
             if (o is GameObject go)
             {
                 foreach (Transform child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
-                bool wasActive = go.activeInHierarchy;
                 foreach (Component c in go.components.ToArray())
                 {
                     if (c is MonoBehaviour mb && mb.awoken)
                     {
                         mb.StopAllCoroutines();
-                        if (wasActive && mb.enabled) Send(mb, "OnDisable");
                         Send(mb, "OnDestroy");
                     }
                     c.destroyed = true;
@@ -182,7 +169,6 @@ namespace UnityEngine
                 if (c is MonoBehaviour mb && mb.awoken)
                 {
                     mb.StopAllCoroutines();
-                    if (mb.isActiveAndEnabled) Send(mb, "OnDisable");
                     Send(mb, "OnDestroy");
                 }
                 c.gameObject.components.Remove(c);

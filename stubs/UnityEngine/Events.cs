@@ -15,8 +15,6 @@ namespace UnityEngine.Events
         readonly List<UnityAction> listeners = new List<UnityAction>();
 
         public void AddListener(UnityAction call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
-        public void RemoveAllListeners() { listeners.Clear(); }
         public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
     }
 
@@ -25,8 +23,6 @@ namespace UnityEngine.Events
         readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
 
         public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
-        public void RemoveAllListeners() { listeners.Clear(); }
         public void Invoke(T0 arg0) { foreach (UnityAction<T0> a in listeners.ToArray()) a(arg0); }
     }
 }
@@ -35,12 +31,7 @@ namespace UnityEngine.EventSystems
 {
     public class BaseEventData { }
 
-    public class PointerEventData : BaseEventData
-    {
-        public enum InputButton { Left, Right, Middle }
-        public InputButton button;
-        public GameObject pointerPress;
-    }
+    public class PointerEventData : BaseEventData { }
 
     public interface IEventSystemHandler { }
     public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
@@ -60,7 +51,7 @@ namespace UnityEngine.EventSystems
         /// <summary>Sends one pointer event; returns the object that handled it, or null.</summary>
         public static GameObject Send<T>(GameObject target, Action<T, PointerEventData> call) where T : class, IEventSystemHandler
         {
-            var data = new PointerEventData { pointerPress = target };
+            var data = new PointerEventData();
             for (Transform t = target != null ? target.transform : null; t != null; t = t.parent)
             {
                 T[] handlers = t.gameObject.GetComponents<T>();

@@ -11,8 +11,6 @@ namespace UnityEngine
         [NonSerialized] internal bool dontDestroyOnLoad;
         [NonSerialized] internal bool isAsset;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name) : this(name, false, true) { }
 
         public GameObject(string name, params Type[] components) : this(name, Array.IndexOf(components, typeof(RectTransform)) >= 0, true)
@@ -47,8 +45,6 @@ namespace UnityEngine
             }
         }
 
-        internal bool InScene { get { return !destroyed && !transform.root.gameObject.isAsset; } }
-
         public void SetActive(bool value)
         {
             if (activeSelfFlag == value) return;
@@ -59,7 +55,7 @@ namespace UnityEngine
             else if (was && !now) EngineLoop.Disable(this);
         }
 
-        /// <summary>Runs Awake and OnEnable on every script of the tree that is now active.</summary>
+        /// <summary>Runs Awake on every script of the tree that is now active.</summary>
         internal void Awaken() { if (activeInHierarchy) EngineLoop.Enable(this); }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }

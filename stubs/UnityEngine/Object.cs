@@ -16,8 +16,6 @@ namespace UnityEngine
 
         public virtual string name { get { return objectName; } set { objectName = value ?? string.Empty; } }
 
-        public int GetInstanceID() { return instanceId; }
-
         public override string ToString() { return name; }
 
         public override bool Equals(object other) { return other is Object o ? this == o : other == null && destroyed; }
@@ -36,13 +34,6 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) { return !(a == b); }
 
         public static void Destroy(Object obj) { if (!IsNull(obj)) EngineLoop.pendingDestroy.Add(obj); }
-
-        public static void Destroy(Object obj, float t)
-        {
-            if (IsNull(obj)) return;
-            if (t <= 0f) { Destroy(obj); return; }
-            EngineLoop.delayedDestroy.Add(new KeyValuePair<float, Object>(Time.time + t, obj));
-        }
 
         public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) EngineLoop.DestroyNow(obj); }
 
@@ -65,16 +56,6 @@ namespace UnityEngine
             return null;
         }
 
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            var list = new List<T>();
-            foreach (GameObject go in EngineLoop.AllSceneObjects())
-                if (go.activeInHierarchy) list.AddRange(go.GetComponents<T>());
-            return list.ToArray();
-        }
-
-        public static T Instantiate<T>(T original) where T : Object { return Instantiate(original, null, false); }
-
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             T copy = Instantiate(original, null, false);
@@ -89,13 +70,6 @@ namespace UnityEngine
         {
             if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject source = original as GameObject ?? (original as Component)?.gameObject;
-            if (source == null)
-            {
-                var clone = (T)Activator.CreateInstance(original.GetType(), true);
-                CopyFields(original, clone, new Dictionary<Object, Object>());
-                clone.name = original.name + "(Clone)";
-                return clone;
-            }
             var map = new Dictionary<Object, Object>();
             GameObject copy = CloneTree(source, map);
             copy.name = source.name + "(Clone)";

@@ -49,7 +49,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine("[log] " + message); }
-        public static void LogWarning(object message) { Console.Error.WriteLine("[warning] " + message); }
         public static void LogError(object message) { Console.Error.WriteLine("[error] " + message); }
         public static void LogException(Exception exception)
         {

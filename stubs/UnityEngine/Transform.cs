@@ -32,10 +32,6 @@ namespace UnityEngine
 
         public Transform root { get { Transform t = this; while (t.parentTransform != null) t = t.parentTransform; return t; } }
 
-        public int childCount { get { return children.Count; } }
-
-        public Transform GetChild(int index) { return children[index]; }
-
         public void SetParent(Transform newParent) { SetParent(newParent, true); }
 
         public void SetParent(Transform newParent, bool worldPositionStays)
@@ -68,8 +64,6 @@ namespace UnityEngine
             s.Remove(this);
             s.Insert(Math.Max(0, Math.Min(index, s.Count)), this);
         }
-
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
 
         public void SetAsFirstSibling() { SetSiblingIndex(0); }
 

@@ -24,7 +24,6 @@ namespace UnityEngine.UI
 
         public Sprite sprite;
         public Type type;
-        public float fillAmount = 1f;
         public int fillOrigin;
         public bool fillClockwise = true;
 
@@ -65,16 +64,14 @@ namespace UnityEngine.UI
         [SerializeField] bool m_IsOn;
         [NonSerialized] public ToggleEvent onValueChanged = new ToggleEvent();
 
-        public bool isOn { get { return m_IsOn; } set { Set(value, true); } }
+        public bool isOn { get { return m_IsOn; } set { Set(value); } }
 
-        public void SetIsOnWithoutNotify(bool value) { Set(value, false); }
-
-        void Set(bool value, bool notify)
+        void Set(bool value)
         {
             if (m_IsOn == value) return;
             m_IsOn = value;
             if (graphic != null) graphic.enabled = value;
-            if (notify) onValueChanged.Invoke(value);
+            onValueChanged.Invoke(value);
         }
 
         public virtual void OnPointerClick(PointerEventData eventData)

@@ -297,11 +297,16 @@ public class MapFlowTests
     [Fact]
     public void SymbolIconIsFlagThenLockThenEventThenEnemyElseSite()
     {
-        SymbolObject.SymbolIconType Kind(bool ev, bool enemy, bool locked, bool cleared)
+        ToMap();
+        SymbolObject symbol = TestGame.Find<SymbolObject>("s1_empty");
+        MapList.D_SymbolPosition position = M.d_symbolPosition.Find(x => x.pointId == "s1_empty");
+        string Kind(bool ev, bool enemy, bool locked, bool cleared)
         {
-            return SymbolObject.GetIconType(new MapList.S_SymbolList("p", true, ev, enemy, 0, locked, cleared, false));
+            M.s_symbolList["s1_empty"] = new MapList.S_SymbolList("s1_empty", true, ev, enemy, 0, locked, cleared, false);
+            symbol.Initialize(position);
+            return Icon("s1_empty");
         }
-        Assert.Equal(new[] { flagPoint, lockPoint, eventPoint, enemyPoint, sitePoint }, new[] { Kind(true, true, true, true),
+        Assert.Equal(new[] { "flag", "lock", "eventpoint", "enemy", "site" }, new[] { Kind(true, true, true, true),
             Kind(true, true, true, false), Kind(true, true, false, false), Kind(false, true, false, false), Kind(false, false, false, false) });
     }
 

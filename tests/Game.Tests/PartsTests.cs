@@ -48,7 +48,7 @@ public class PartsTests
 
         EngineLoop.Run(0.5f);
         (along, radial) = Split(t.localPosition - start, Vector3.forward);
-        Assert.True(tween.IsComplete());
+        Assert.False(tween.IsActive());
         Assert.Equal(4f, along, 4);                       // depth
         Assert.Equal(2f * 0.5f, radial, 4);               // speed * duration
     }
@@ -80,7 +80,7 @@ public class PartsTests
     /// <summary>Offset from the start split into its part along the axis and its distance from the axis line.</summary>
     static (float along, float radial) Split(Vector3 offset, Vector3 axis)
     {
-        float along = Vector3.Dot(offset, axis);
+        float along = offset.x * axis.x + offset.y * axis.y + offset.z * axis.z;
         return (along, (offset - axis * along).magnitude);
     }
 }

@@ -48,7 +48,7 @@ public class StartTests
 
         Assert.False(scenes.IsFading);
         Assert.Equal(1f, scenes.CurrentScene.GetCanvasGroup().alpha);
-        Assert.Single(Object.FindObjectsOfType<TitleController>());
+        Assert.Single(EngineLoop.AllSceneObjects(), go => go.GetComponent<TitleController>() != null);
         Assert.Empty(EngineLoop.Errors);
     }
 

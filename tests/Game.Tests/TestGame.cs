@@ -25,7 +25,6 @@ public static class TestGame
     public static void Boot()
     {
         Directory.Delete(Application.persistentDataPath, true);
-        UserSaveData.Reload();
         Restart();
     }
 
@@ -38,7 +37,7 @@ public static class TestGame
         typeof(ZettaiJoteiToshi.DialogManager_ZettaiJoteiToshi).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         StatusManager.isFirstStart = true;
         StatusManager.isNotUserAction = StatusManager.isWaiting = StatusManager.isSceneFromLoad = false;
-        UserSaveData.Reload();
+        typeof(UserSaveData).GetField("config", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         Player.Boot();
     }
 

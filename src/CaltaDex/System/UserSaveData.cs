@@ -48,13 +48,5 @@ namespace CaltaDex.System
         {
             File.WriteAllText(ConfigPath, JsonSerializer.Serialize(UserConfig));
         }
-
-        /// <summary>
-        /// Forgets the settings in memory, so the next use reads the file again.
-        /// </summary>
-        public static void Reload()
-        {
-            config = null;
-        }
     }
 }

@@ -4,23 +4,22 @@ using UnityEngine;
 namespace CaltaDex.UI
 {
     /// <summary>
-    /// Sound: one BGM channel, SE channels 0-15 and system SE slots 0-3, each an AudioSource on a
+    /// Sound: one BGM channel, SE channels 0-15 and one system SE slot (0), each an AudioSource on a
     /// child object. Clips come from Resources/Sounds/BGM, SE and SYSTEM.
     /// </summary>
     public class AudioManager : SingletonMonoBehaviour<AudioManager>
     {
         private const int SeChannels = 16;
-        private const int SysSeSlots = 4;
 
         private AudioSource bgm;
         private readonly List<AudioSource> se = new List<AudioSource>();
-        private readonly List<AudioSource> sysSe = new List<AudioSource>();
+        private AudioSource sysSe;
 
         private void Awake()
         {
             bgm = Channel("BGM");
             for (int i = 0; i < SeChannels; i++) se.Add(Channel("SE" + i));
-            for (int i = 0; i < SysSeSlots; i++) sysSe.Add(Channel("SYSSE" + i));
+            sysSe = Channel("SYSSE0");
         }
 
         private AudioSource Channel(string channelName)
@@ -101,13 +100,13 @@ namespace CaltaDex.UI
         /// </summary>
         public void TestSysSeSetUp(string fileName)
         {
-            sysSe[0].Stop();
-            sysSe[0].clip = Resources.Load<AudioClip>("Sounds/SYSTEM/" + fileName);
+            sysSe.Stop();
+            sysSe.clip = Resources.Load<AudioClip>("Sounds/SYSTEM/" + fileName);
         }
 
         public void PlaySysSE(int slot = 0)
         {
-            sysSe[slot].Play();
+            sysSe.Play();
         }
     }
 }

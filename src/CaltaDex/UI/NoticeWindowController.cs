@@ -16,7 +16,6 @@ namespace CaltaDex.UI
         public enum PositionType
         {
             IconLeft,
-            IconRight,
         }
 
         public enum AnimationType
@@ -32,7 +31,6 @@ namespace CaltaDex.UI
         [SerializeField] private float displayTime = 1.5f;
 
         private UnityAction endEvent;
-        private PositionType positionType;
         private bool clicked;
         private bool ended;
         private readonly string directory = "common/";
@@ -46,24 +44,20 @@ namespace CaltaDex.UI
         }
 
         /// <summary>
-        /// The message, the icon sprite key ("" for none), where the icon sits and the text colour.
+        /// The message, the icon sprite key ("" for none), where the icon sits (left) and the text colour.
         /// </summary>
         public void SetParam(string message, string iconImage, PositionType position, string htmlColor)
         {
             messageText.text = message;
             Color color;
             if (ColorUtility.TryParseHtmlString(htmlColor, out color)) messageText.color = color;
-            positionType = position;
             icon.SetActive(iconImage != string.Empty);
             icon.SetupComponent(iconImage);
         }
 
-        /// <summary>
-        /// Places the icon; with IconRight it goes to the mirrored side.
-        /// </summary>
         public void SetIconImagePosition(Vector2 position)
         {
-            icon.SetPosition(positionType == PositionType.IconRight ? -position.x : position.x, position.y);
+            icon.SetPosition(position.x, position.y);
         }
 
         /// <summary>
