@@ -75,7 +75,10 @@ namespace CaltaDex.AdvSystem
         /// </summary>
         public void Begin()
         {
-            if (!waitingStart) return;
+            if (!waitingStart)
+            {
+                return;
+            }
             waitingStart = false;
             Next();
         }
@@ -111,12 +114,18 @@ namespace CaltaDex.AdvSystem
                 {
                     int requests = SceneManager.Instance.SceneRequests;
                     RunOrder(line);
-                    if (SceneManager.Instance.SceneRequests != requests) return;
+                    if (SceneManager.Instance.SceneRequests != requests)
+                    {
+                        return;
+                    }
                     continue;
                 }
                 Line = index;
                 Text = line;
-                if (TextShown != null) TextShown(line);
+                if (TextShown != null)
+                {
+                    TextShown(line);
+                }
                 return;
             }
         }

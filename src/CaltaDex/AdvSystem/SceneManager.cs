@@ -105,7 +105,10 @@ namespace CaltaDex.AdvSystem
         /// </summary>
         public void BackScene(FadeType fade)
         {
-            if (overlays.Count == 0) return;
+            if (overlays.Count == 0)
+            {
+                return;
+            }
             SceneBase top = overlays[overlays.Count - 1];
             overlays.RemoveAt(overlays.Count - 1);
             StatusManager.isWaiting = overlays.Count > 0;

@@ -36,7 +36,10 @@ namespace CaltaDex.AdvSystem
         private void Load()
         {
             // Ignored while the title fades, as New game is.
-            if (SceneManager.Instance.IsFading) return;
+            if (SceneManager.Instance.IsFading)
+            {
+                return;
+            }
             AdvSystemUtility.GetInstance().LoadButton_Click();
         }
 
@@ -46,7 +49,10 @@ namespace CaltaDex.AdvSystem
         private void NewGame()
         {
             // A second click while the title fades out would start a second story scene.
-            if (SceneManager.Instance.IsFading) return;
+            if (SceneManager.Instance.IsFading)
+            {
+                return;
+            }
             MapListManager.Instance.InitSaveList();
             SingletonMonoBehaviour<GlobalManager>.Instance.ResetIngames();
             MapListManager.Instance.InitD_VariableValue();

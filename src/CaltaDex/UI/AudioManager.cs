@@ -34,14 +34,20 @@ namespace CaltaDex.UI
         /// </summary>
         public void SetBgmData_ForGame(string bgmName, bool restart = true)
         {
-            if (!restart && bgm.isPlaying && bgm.clip != null && bgm.clip.name == bgmName) return;
+            if (!restart && bgm.isPlaying && bgm.clip != null && bgm.clip.name == bgmName)
+            {
+                return;
+            }
             bgm.Stop();
             bgm.clip = Resources.Load<AudioClip>("Sounds/BGM/" + bgmName);
         }
 
         public void PlayLoopBGM_ForGame()
         {
-            if (bgm.isPlaying) return;
+            if (bgm.isPlaying)
+            {
+                return;
+            }
             bgm.loop = true;
             bgm.Play();
         }
@@ -75,7 +81,10 @@ namespace CaltaDex.UI
 
         private static void Play(AudioSource source, bool loop, bool restart)
         {
-            if (!restart && source.isPlaying) return;
+            if (!restart && source.isPlaying)
+            {
+                return;
+            }
             source.loop = loop;
             source.Play();
         }
@@ -83,7 +92,10 @@ namespace CaltaDex.UI
         public void StopSE(int channel, int fadeTime, bool clear)
         {
             se[channel].Stop();
-            if (clear) se[channel].clip = null;
+            if (clear)
+            {
+                se[channel].clip = null;
+            }
         }
 
         /// <summary>
@@ -92,7 +104,10 @@ namespace CaltaDex.UI
         public void SysSeSetUp_ForGame(string sndName)
         {
             System_SE row = GameManager.Instance.AdvSystemCore.DatabaseHolder.GetSysSEDB(sndName);
-            if (row != null) TestSysSeSetUp(row.file_name);
+            if (row != null)
+            {
+                TestSysSeSetUp(row.file_name);
+            }
         }
 
         /// <summary>

@@ -50,7 +50,10 @@ namespace CaltaDex.UI
         {
             messageText.text = message;
             Color color;
-            if (ColorUtility.TryParseHtmlString(htmlColor, out color)) messageText.color = color;
+            if (ColorUtility.TryParseHtmlString(htmlColor, out color))
+            {
+                messageText.color = color;
+            }
             icon.SetActive(iconImage != string.Empty);
             icon.SetupComponent(iconImage);
         }
@@ -94,7 +97,10 @@ namespace CaltaDex.UI
         /// </summary>
         private void OnDestroy()
         {
-            if (!ended) StatusManager.isNotUserAction = false;
+            if (!ended)
+            {
+                StatusManager.isNotUserAction = false;
+            }
         }
 
         private static IEnumerator Wait(Tween tween)
