@@ -87,7 +87,9 @@ public class BattleTests
     public void WonBattleFromMapPlaysEveryStateAndItsClickLeadsToMapOrWinLabel()
     {
         BootToMap();
-        TestGame.Run("click s1_enemy1", "wait 0.5", "click common_dialog_yes");
+        TestGame.Run("click s1_enemy1", "wait 0.5");
+        Assert.Equal("Fight the enemy here?", Text("common_dialog_text"));
+        TestGame.Run("click common_dialog_yes");
 
         List<string> log = PlayToResult();
 
@@ -199,6 +201,8 @@ public class BattleTests
         SceneManager.Instance.SetScene(new AdventureSceneController(), SceneManager.FadeType.Black);
         GameManager.Instance.AdvSystemCore.LoadScenarioFile("stage1.txt", "event2");
         TestGame.Run("wait 1.2", "click adv_window", "click adv_window");
+        Assert.Null(TestGame.Find<Transform>("adv_window"));     // \BATTLE clears the story screen
+        Assert.Null(TestGame.Find<Transform>("adv_btn_menu"));
 
         List<string> log = PlayToResult();
 

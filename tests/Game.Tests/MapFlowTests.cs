@@ -129,18 +129,6 @@ public class MapFlowTests
     }
 
     [Fact]
-    public void EnemyPointWithoutSkipOpensTheBattle()
-    {
-        ToMap();
-        Skip(false);
-        Play("click s1_enemy1", "wait 0.5");
-        Assert.Equal(Msg("mes_battle01"), Text("common_dialog_text"));
-        Play("click common_dialog_yes", "wait 1.5");
-        Assert.IsType<BattleSceneController>(Scene);
-        Assert.Equal("enemy1", M.s_battleSet.enemyId);
-    }
-
-    [Fact]
     public void EnemyPointWithSkipJudgesWinAndLoss()
     {
         ToMap();
@@ -166,33 +154,8 @@ public class MapFlowTests
     }
 
     [Fact]
-    public void ScriptedPointAsksThenGoesToItsLabel()
+    public void RightClickOpensThePopUpMenuButNotOverADialog()
     {
-        ToMap();
-        Play("click s1_empty", "wait 4", "click s1_event1", "wait 0.5");
-        Assert.Equal(Msg("mes_select03"), Text("common_dialog_text"));
-        Play("click common_dialog_yes", "wait 1.5");
-        Assert.Equal("An old friend waits in the square.", Text("adv_text"));
-    }
-
-    [Fact]
-    public void SkipToggleQuickSaveLoadAndConfig()
-    {
-        ToMap();
-        Skip(false);
-        Skip(true);
-        Play("click home_btn_save", "click s1_empty", "wait 4", "click home_btn_load", "wait 1.5");
-        Assert.Equal(("1", "site", true), (Area("curentturn"), Icon("s1_empty"), TestGame.Find<Toggle>("home_btn_effecton").isOn));
-        Play("click home_btn_config", "wait 1");
-        Assert.True(Shown("ConfigController"));
-    }
-
-    [Fact]
-    public void MenuButtonAndRightClickOpenThePopUpMenuButNotOverADialog()
-    {
-        ToMap();
-        Play("click home_btn_menu", "wait 1");
-        Assert.True(Shown("GamePopUpMenuSceneController"));
         ToMap();
         Play("click s1_enemy1", "wait 0.5", "rclick", "wait 1");
         Assert.False(Shown("popup_menu_bg"));

@@ -90,26 +90,20 @@ public class MapRulesTests
     // --- battle judge ------------------------------------------------------------------------
 
     [Fact]
-    public void BroadcastBonusRaisesOnlyAnEnemyOnAir()
+    public void TieIsALoss_CharacterPowerCounts_BroadcastBonusRaisesOnlyAnEnemyOnAir()
     {
+        MapListManager m = Battle("p_a", 0);          // 200 against 200
+        Assert.False(m.GetBattleJudgeResult());
+        m.s_charaValue.Add(2, new MapList.S_CharaValue(2, 1));
+        Assert.True(m.GetBattleJudgeResult());        // 201 against 200
+
         // Army 240 against two enemies of 200 while a +25 % broadcast runs.
         MapListManager onAir = Battle("p_tv", 40);
         onAir.s_broadTurn.SetS_BroadCast(TestWorld.Db.GetBroadCastScript(1));
         Assert.False(onAir.GetBattleJudgeResult());   // 200 + 50 = 250 > 240
-
         MapListManager plain = Battle("p_a", 40);
         plain.s_broadTurn.SetS_BroadCast(TestWorld.Db.GetBroadCastScript(1));
         Assert.True(plain.GetBattleJudgeResult());    // 200 < 240
-    }
-
-    [Fact]
-    public void TieIsALossAndCharacterPowerCounts()
-    {
-        MapListManager m = Battle("p_a", 0);          // 200 against 200
-        Assert.False(m.GetBattleJudgeResult());
-
-        m.s_charaValue.Add(2, new MapList.S_CharaValue(2, 1));
-        Assert.True(m.GetBattleJudgeResult());        // 201 against 200
     }
 
     // --- stage data --------------------------------------------------------------------------

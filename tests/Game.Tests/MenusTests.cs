@@ -107,12 +107,14 @@ public class MenusTests
     public void QuickSaveAndQuickLoad_FromTheMapAndFromTheMenu()
     {
         ToMap();
+        bool skip = MapListManager.Instance.s_mapList.battleSkipFlag;
+        TestGame.Run("click home_btn_effecton");
         string turn1 = MapState();
         TestGame.Run("click home_btn_save");
         ClearEmptyPoint();
         TestGame.Run("click home_btn_load", "wait 1.5");
         Assert.Equal(turn1, MapState());
-        Assert.Equal("1", Text("home_area_curentturn"));
+        Assert.Equal(("1", !skip), (Text("home_area_curentturn"), TestGame.Find<Toggle>("home_btn_effecton").isOn));
 
         TestGame.Run("click home_btn_menu", "wait 0.5", "click popup_menu_qsave");
         Assert.Null(TestGame.Find<Transform>("popup_menu_area"));
@@ -161,7 +163,8 @@ public class MenusTests
         SingletonMonoBehaviour<GlobalManager>.Instance.GetAllIngames()["lock_open_1"] = "1";
         TestGame.Run("click home_btn_save", "click home_btn_load");
         Assert.DoesNotContain(MapListManager.Instance.t_dialogList, d => d.dialogName == "mes_lock02");
-        Assert.DoesNotContain("mes_lock02", TestGame.Run("wait 2", "screen"));
+        string alert = CaltaDex.GameManager.Instance.AdvSystemCore.DatabaseHolder.GetDialogMsg("mes_lock02").message;
+        Assert.DoesNotContain(alert, TestGame.Run("wait 1.5", "screen"));
         Assert.Empty(EngineLoop.Errors);
     }
 

@@ -127,27 +127,12 @@ public class ScenarioTests : IDisposable
     }
 
     [Fact]
-    public void BattleWithSkipOffOpensTheBattleAndClearsTheStoryScreen()
-    {
-        NewGameToMap();
-        Map.s_mapList.battleSkipFlag = false;
-        BattleAt("s1_event2");
-
-        Story("event2");
-        string output = TestGame.Run("click adv_window", "click adv_window");
-        Assert.Null(TestGame.Find<Transform>("adv_window"));     // hidden by GraphicWrapper.Destroy
-        Assert.Null(TestGame.Find<Transform>("adv_btn_menu"));   // removed by SelectWrapper.DeleteMenu
-        output += TestGame.Run("wait 1.5");
-
-        Assert.DoesNotContain("error:", output);
-        Assert.IsType<BattleSceneController>(SceneManager.Instance.CurrentScene);
-    }
-
-    [Fact]
     public void LabelFromTheMapIsShownAndLeadsBackToTheMap()
     {
         NewGameToMap();
-        string output = TestGame.Run("click s1_empty", "wait 3", "click s1_event1", "wait 1", "click common_dialog_yes", "wait 1.5");
+        string output = TestGame.Run("click s1_empty", "wait 3", "click s1_event1", "wait 1");
+        Assert.Equal("Go to this point?", Text("common_dialog_text"));
+        output += TestGame.Run("click common_dialog_yes", "wait 1.5");
         Assert.Equal("An old friend waits in the square.", Text("adv_text"));
         output += TestGame.Run("click adv_window");
         Assert.Equal("\"The gate to the east is open now. And I will fight with you.\"", Text("adv_text"));
