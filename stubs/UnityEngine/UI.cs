@@ -64,14 +64,16 @@ namespace UnityEngine.UI
         [SerializeField] bool m_IsOn;
         [NonSerialized] public ToggleEvent onValueChanged = new ToggleEvent();
 
-        public bool isOn { get { return m_IsOn; } set { Set(value); } }
-
-        void Set(bool value)
+        public bool isOn
         {
-            if (m_IsOn == value) return;
-            m_IsOn = value;
-            if (graphic != null) graphic.enabled = value;
-            onValueChanged.Invoke(value);
+            get { return m_IsOn; }
+            set
+            {
+                if (m_IsOn == value) return;
+                m_IsOn = value;
+                if (graphic != null) graphic.enabled = value;
+                onValueChanged.Invoke(value);
+            }
         }
 
         public virtual void OnPointerClick(PointerEventData eventData)
