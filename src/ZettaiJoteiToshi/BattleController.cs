@@ -881,10 +881,12 @@ namespace ZettaiJoteiToshi
 				// seconds.
 				curPlayerStr += (float)playerDifferenceStrength / strCountTime * (60 * Time.deltaTime);
 
-				curEnemyStr += (float)enemyDifferenceStrength / strCountTime * (60 * Time.deltaTime);
+				// A negative enemy bonus is skipped: the count holds at the base, which stays at or
+				// above the 90% stop, and StartResult writes the lowered total.
+				curEnemyStr += Mathf.Max(enemyDifferenceStrength, 0f) / strCountTime * (60 * Time.deltaTime);
 	
 				curPlayerStr = Mathf.Clamp(curPlayerStr, 0, playerStrength);
-				curEnemyStr = Mathf.Clamp(curEnemyStr, 0, enemyStrength);
+				curEnemyStr = Mathf.Clamp(curEnemyStr, 0, Mathf.Max(enemyStrength, enemyPauseCount));
 	
 				playerPower.text = ((int)curPlayerStr).ToString();
 				enemyPower.text = ((int)curEnemyStr).ToString();
@@ -913,10 +915,10 @@ namespace ZettaiJoteiToshi
 				// the flash delay.
 				curPlayerStr += (float)playerDifferenceStrength / strCountTime;
 
-				curEnemyStr += (float)enemyDifferenceStrength / strCountTime;
+				curEnemyStr += Mathf.Max(enemyDifferenceStrength, 0f) / strCountTime;
 	
 				curPlayerStr = Mathf.Clamp(curPlayerStr, 0, playerStrength);
-				curEnemyStr = Mathf.Clamp(curEnemyStr, 0, enemyStrength);
+				curEnemyStr = Mathf.Clamp(curEnemyStr, 0, Mathf.Max(enemyStrength, enemyPauseCount));
 	
 				playerPower.text = ((int)curPlayerStr).ToString();
 				enemyPower.text = ((int)curEnemyStr).ToString();

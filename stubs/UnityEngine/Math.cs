@@ -132,6 +132,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
+        public static float Max(float a, float b) { return a > b ? a : b; }
         public static bool Approximately(float a, float b) { return Math.Abs(b - a) < Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), float.Epsilon * 8); }
         public static float Round(float f) { return (float)Math.Round(f, MidpointRounding.ToEven); }
     }

@@ -221,6 +221,14 @@ public class BattleTests
 
         TestGame.Run("wait 0.1", "click battle_transparent", "wait 1.5");
         Assert.IsType<MapSceneController>(SceneManager.Instance.CurrentScene);
+
+        // A broadcast that lowers the enemy by half, helpers still on (the army is 240 after the
+        // crew's reward): the enemy count holds at its base and the count ends; the result shows
+        // the lowered total.
+        map.s_broadTurn.powerValue = -50;
+        Fight("s1_event2", 0);
+        log = PlayToResult();
+        Assert.Equal(("Flash 310/120 -SE4", "Result 310/60 +SE5:se_battle_win"), (log[7], log[log.Count - 1]));
         Assert.Empty(EngineLoop.Errors);
     }
 }
