@@ -115,9 +115,11 @@ public class DialogManager_ZettaiJoteiToshi
 	{
 		//設定値確認
 		if(UserSaveData.UserConfig.System.isShowReportMsg == false) return null;
-		// Only one notice at a time. The input block is set only after both checks pass, so a
-		// rejected request leaves it unchanged.
+		// Only one notice at a time, and none for an unknown task name. The input block is set
+		// only after these checks pass, so a rejected request leaves it unchanged.
 		if(notice != null)return null;
+        Dialog_msg msgText = GameManager.Instance.AdvSystemCore.DatabaseHolder.GetDialogMsg(taskname);
+        if(msgText == null) return null;
         StatusManager.isNotUserAction = true;
         //ダイアログ見た目のセット
         LoadSprites loadSprite = new LoadSprites();
@@ -129,7 +131,6 @@ public class DialogManager_ZettaiJoteiToshi
 		// coordinates place the icon.
 		UiDataSourse back= GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis("common_notice_bg");
         UiDataSourse msgicon = GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis("common_notice_icon");
-        Dialog_msg msgText = GameManager.Instance.AdvSystemCore.DatabaseHolder.GetDialogMsg(taskname);
 
         int siblingIndex = notice.transform.GetSiblingIndex();
         ControlPanel panel = GameObject.Find("Canvas/ControlPanel").GetComponent<ControlPanel>();
