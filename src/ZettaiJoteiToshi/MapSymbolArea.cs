@@ -464,13 +464,14 @@ namespace ZettaiJoteiToshi
                 {
                     ShowNotice();
                 });
+
+                // Only one notice is shown at a time: the queue plays from this notice's close.
+                return;
             }
 
             //会話リストを見る
             if(MapListManager.Instance.t_dialogList.Count > 0)
             {
-                // Execution continues past the broadcast notice, so the first queued notice is
-                // also created in this same call.
                 var dialog = MapListManager.Instance.t_dialogList[0];
                 var notice = DialogManager_ZettaiJoteiToshi.Instance.NoticeCreate(dialog.dialogName, canvas, string.Empty);
                 if(notice != null)
@@ -523,9 +524,8 @@ namespace ZettaiJoteiToshi
                         //次からのためかターン切り替え前かでアドベンチャーへ移行
                         if (!SceneManager.Instance.IsFading && DialogManager_ZettaiJoteiToshi.Instance.IsNoticeClose())
                         {
-                            // When idle, leave now. If a notice is still open, possibly from this
-                            // same call, wait for it to close. Otherwise a fade is running, so
-                            // wait for it to end.
+                            // When idle, leave now. If a notice is still open, wait for it to
+                            // close. Otherwise a fade is running, so wait for it to end.
                             GoToAdventure(broadCastScriptData.scriptLabel);
                         }
                         //お知らせ会話のとき

@@ -188,9 +188,12 @@ public class MapFlowTests
         Assert.Equal(("site", "3", Msg("mes_lock02")), (Icon("s1_lock"), Area("curentturn"), Notice()));
         Play("wait 4");
         Assert.Equal("broadcast1", Label);
+        M.t_dialogList.Add(new MapList.T_DialogList("mes_info01", string.Empty, -1));  // queued behind it
         Play("click adv_window", "wait 1.5");
         Assert.Equal(Msg("mes_broadcast01"), Notice());
         Play("wait 2.1");
+        Assert.Equal(Msg("mes_info01"), Notice());
+        Play("wait 2.3");
         Skip(true);
         Play("click s1_enemy1", "click common_dialog_yes", "wait 9");
         Assert.Equal(50, M.s_broadTurn.powerValue);
