@@ -288,8 +288,8 @@ namespace CaltaDex.System {
         /// <returns></returns>
         public string SetHelpTextFromDB(HelpWindowText helpWindowText, ButtonController btnObj, string taskName) {
             // A hidden row deactivates the button and returns an empty string, and no help text is
-            // attached.
-            if (!GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(taskName).uigisvisible) {
+            // attached. An empty task name has no row and gets an empty help text.
+            if (taskName != string.Empty && !GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(taskName).uigisvisible) {
                 btnObj.SetActive(false);
                 return string.Empty;
             }
@@ -304,7 +304,7 @@ namespace CaltaDex.System {
         public string SetHelpTextFromDB(HelpWindowText helpWindowText, ToggleButtonController btnObj, string taskName) {
             // Unlike the ButtonController overload, a hidden row leaves the toggle's active state
             // untouched.
-            if (!GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(taskName).uigisvisible) {
+            if (taskName != string.Empty && !GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(taskName).uigisvisible) {
                 return string.Empty;
             }
             string helpText = string.Empty;
@@ -316,7 +316,7 @@ namespace CaltaDex.System {
             return helpText;
         }
         public string SetHelpTextFromDB(HelpWindowText helpWindowText, RadioButtonController btnObj, string taskName) {
-            if (!GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(taskName).uigisvisible) {
+            if (taskName != string.Empty && !GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(taskName).uigisvisible) {
                 return string.Empty;
             }
             string helpText = string.Empty;
@@ -330,7 +330,7 @@ namespace CaltaDex.System {
             return helpText;
         }
         public string SetHelpTextFromDB(HelpWindowText helpWindowText, SliderController obj, string taskName) {
-            if (!GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(taskName).uigisvisible) {
+            if (taskName != string.Empty && !GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(taskName).uigisvisible) {
                 return string.Empty;
             }
             string helpText = string.Empty;
