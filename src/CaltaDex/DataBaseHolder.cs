@@ -405,13 +405,16 @@ namespace CaltaDex {
         /// <param name="viewNumber"></param>
         /// <param name="viewingCount"></param>
         public void SetVisuslingCount(int charaValue, int viewNumber, int viewingCount) {
-            // FindAll returns an empty list rather than null when nothing matches. A count with
-            // both charaValue and viewNumber must exist for the index below to be valid.
+            // FindAll returns an empty list rather than null when nothing matches. Without a count
+            // for both charaValue and viewNumber, nothing changes.
             List<UiVisualCount> findCount = LoadDataBase.LoadVisualCount.FindAll(x => x.countCharaValue == charaValue);
             if (findCount == null) {
                 return;
             }
             UiVisualCount data = findCount.Find(x => x.countViewValue == viewNumber);
+            if (data == null) {
+                return;
+            }
 
 
             int dataIndex = LoadDataBase.LoadVisualCount.FindIndex(x => x.countCharaValue == data.countCharaValue && x.countViewValue == data.countViewValue);

@@ -150,6 +150,8 @@ public class DataTests
         Engine.SetVisuslingCount(1, 1, 4);
         UiVisualCount count = Assert.Single(Engine.LoadDataBase.LoadVisualCount);
         Assert.Equal((1, 1, 4), (count.countCharaValue, count.countViewValue, count.countViewingValue));
+        Engine.SetVisuslingCount(2, 1, 7);  // no count stored for character 2: nothing changes
+        Assert.Equal(4, count.countViewingValue);
 
         UiGalleryCount gallery = Engine.GetGalleryCount();
         Assert.Equal((1, 1, 5), (gallery.visualCount, gallery.eventCount, gallery.musicCount));
