@@ -73,6 +73,9 @@ namespace ZettaiJoteiToshi
             // empty dictionary made on the line above is replaced by this result.
             broadCastScriptDic = GetBroadCastScript().ToDictionary(param => param.id);
 
+            //ダイアログメッセージ
+            dialogMsg = GetDialogMsg().ToDictionary(param => param.define);
+
             //エネミー
             enemyDic = new Dictionary<string, Enemy>();
             enemyDic = GetEnemy().ToDictionary(param => param.id);

@@ -25,13 +25,14 @@ namespace ZettaiJoteiToshi{
 
 		/// <summary>
 		/// Each reader loads its own table and reads it completely before the next call starts.
-		/// DeleteFile comes last, after all ten tables have been read.
+		/// DeleteFile comes last, after all eleven tables have been read.
 		/// </summary>
 		public void SetUp()
 		{
             adjacentpoint = GetAdjacentPointDB(foldername,"db_adjacentpoint");
             broadcastscript = GetBroadCastScriptDB(foldername,"db_broadcastscript");
             charaevent = GetCharaEventDB(foldername,"db_charaevent");
+            dialogmsg = GetDialogMsgDB(foldername,"db_dialogmsg");
             enemy = GetEnemyDB(foldername,"db_enemy");
             g_icon = GetG_IconDB(foldername,"db_icon");
             map = GetMapDB(foldername,"db_map");

@@ -201,7 +201,9 @@ public class DataTests
         Assert.Equal(("skull_1", 3, "skull1", ":skull_turnover"), (skull.dispvariable, skull.clearturn, skull.enemyid, skull.turnoverlabel));
         Symbol point = Game.GetSymbol().Find(s => s.pointid == "s1_lock");
         Assert.Equal((1, 560, -360, 1, "lock_open_1"), (point.stageid, point.pos_x, point.pos_y, point.lockflag, point.lockvariable));
-        // Dialog messages come from the engine database; the game's SetUp reads no dialog table.
-        Assert.Null(Game.GetDialogMsg("mes_select01"));
+        DialogMsg msg = Game.GetDialogMsg("mes_battle01");
+        Assert.Equal(("dialog", "yesno", "Fight the enemy here?", "en", 0), (msg.dialog_type, msg.button_type, msg.message, msg.language, msg.icon_flag));
+        Assert.Equal(13, Game.GetDialogMsg().Count);
+        Assert.Null(Game.GetDialogMsg("mes_none"));
     }
 }

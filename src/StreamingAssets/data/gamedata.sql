@@ -52,6 +52,32 @@ INSERT INTO "db_charaevent" VALUES
   (4, 'chara4', 'chara_4', 4, ':chara4', 30),
   (5, 'chara5', 'chara_5', 5, ':chara5', 30);
 
+-- The game's own dialog texts, one row a define; the screens show the engine's dialog_msg rows.
+DROP TABLE IF EXISTS "db_dialogmsg";
+CREATE TABLE "db_dialogmsg" (
+  "id" INTEGER NOT NULL,
+  "dialog_type" TEXT NOT NULL,
+  "define" TEXT NOT NULL,
+  "button_type" TEXT NOT NULL,
+  "message" TEXT NOT NULL,
+  "language" TEXT NOT NULL,
+  "icon_flag" INTEGER NOT NULL
+);
+INSERT INTO "db_dialogmsg" VALUES
+  (1, 'notice', 'mes_select01', 'ok', 'This point is not open yet.', 'en', 0),
+  (2, 'notice', 'mes_select02', 'ok', 'This point is already cleared.', 'en', 0),
+  (3, 'dialog', 'mes_select03', 'yesno', 'Go to this point?', 'en', 0),
+  (4, 'notice', 'mes_lock01', 'ok', 'This point is locked.', 'en', 0),
+  (5, 'notice', 'mes_lock02', 'ok', 'A locked point has opened.', 'en', 0),
+  (6, 'dialog', 'mes_battle01', 'yesno', 'Fight the enemy here?', 'en', 0),
+  (7, 'notice', 'mes_win01', 'ok', 'Victory!', 'en', 0),
+  (8, 'notice', 'mes_lose01', 'ok', 'Defeat...', 'en', 0),
+  (9, 'notice', 'mes_info01', 'ok', 'Combat power gained.', 'en', 0),
+  (10, 'notice', 'mes_broadcast01', 'ok', 'A broadcast is on: the enemy grows stronger.', 'en', 0),
+  (11, 'notice', 'mes_broadcast02', 'ok', 'The broadcast has ended.', 'en', 0),
+  (12, 'notice', 'mes_bad01', 'ok', 'Skull raiders are coming! %t turns left.', 'en', 0),
+  (13, 'notice', 'mes_mapinfomation', 'ok', 'Choose a point on the map.', 'en', 0);
+
 -- The army starts at 200. battlevalue 1 = raised by broadcasts. Labels keep their colon.
 DROP TABLE IF EXISTS "db_enemy";
 CREATE TABLE "db_enemy" (
