@@ -34,4 +34,15 @@ public class UVScrollController : MonoBehaviour
         spriteRenderer.material.SetFloat("_YSpeed", YScrollSpeed);
         spriteRenderer.material.SetColor("_Color", spriteRenderer.color);
     }
+
+    /// <summary>
+    /// The material instance that .material made is not freed with the object, so it goes here.
+    /// </summary>
+    private void OnDestroy()
+    {
+        if (spriteRenderer != null)
+        {
+            Destroy(spriteRenderer.material);
+        }
+    }
 }
