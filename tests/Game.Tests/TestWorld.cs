@@ -26,6 +26,7 @@ INSERT INTO db_broadcastscript VALUES (1,1,3,'bc_news','',2,25);
 CREATE TABLE db_charaevent (id INTEGER, definename TEXT, dispvariable TEXT, displaybutton INTEGER, scriptlabel TEXT, addvalue INTEGER);
 INSERT INTO db_charaevent VALUES (1,'c1','chara_1a',1,'ce_1a',10),(2,'c0','chara_0',0,'ce_0',99),(3,'c1b','chara_1b',1,'ce_1b',5),
   (4,'c2','chara_2',2,'ce_2',7),(5,'c3','chara_3',3,'ce_3',4);
+CREATE TABLE db_dialogmsg (id INTEGER, dialog_type TEXT, define TEXT, button_type TEXT, message TEXT, language TEXT, icon_flag INTEGER);
 CREATE TABLE db_enemy (id TEXT, definename TEXT, viewname TEXT, viewimage TEXT, enemypowervalue INTEGER, charavoice TEXT,
   battlereward INTEGER, battlevalue INTEGER, battlenamefile TEXT, battleenemynamefile TEXT, stagebg TEXT, stagebgm TEXT,
   animfile TEXT, enemyanimfile TEXT, battleeffect TEXT, winlabel TEXT, loselabel TEXT);
