@@ -36,7 +36,8 @@ public class UVScrollController : MonoBehaviour
     }
 
     /// <summary>
-    /// The material instance that .material made is not freed with the object, so it goes here.
+    /// The material instance that .material made is not freed with the object, so it is destroyed
+    /// here.
     /// </summary>
     private void OnDestroy()
     {
