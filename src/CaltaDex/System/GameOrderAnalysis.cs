@@ -54,16 +54,13 @@ namespace CaltaDex.System
 
 		public void SetBattleSkip(string nowLine)
 		{
-			string empty = string.Empty;
-			string empty2 = string.Empty;
-			string text = nowLine.Replace("\\BATTLE(", string.Empty);
-			text = text.Replace(")", string.Empty);
+			string winLabel = string.Empty;
+			string loseLabel = string.Empty;
+			string argumentText = nowLine.Replace("\\BATTLE(", string.Empty);
+			argumentText = argumentText.Replace(")", string.Empty);
 			this.IsWin = false;
 			this.IsLose = false;
-			string[] array = text.Split(new char[]
-			{
-				","[0]
-			});
+			string[] arguments = argumentText.Split(SplitKonma[0]);
 			if (MapListManager.Instance.GetBattleJudgeResult())
 			{
 				this.IsWin = true;
@@ -72,29 +69,23 @@ namespace CaltaDex.System
 			{
 				this.IsLose = true;
 			}
-			empty = array[0].Replace("\"", string.Empty);
-			empty2 = array[1].Replace("\"", string.Empty);
+			winLabel = arguments[0].Replace("\"", string.Empty);
+			loseLabel = arguments[1].Replace("\"", string.Empty);
 			if (this.IsWin)
 			{
 				string separator = "/";
-				string text2 = empty.Replace(":", string.Empty);
-				string[] array2 = SingletonMonoBehaviour<GlobalManager>.Instance.GetAllGlobalLabel()[text2].Split(new char[]
-				{
-					separator[0]
-				});
-				string nextLabel = array2[array2.Length - 1];
-				GameManager.Instance.AdvSystemCore.ScriptJump(nextLabel, empty);
+				string label = winLabel.Replace(":", string.Empty);
+				string[] labelPath = SingletonMonoBehaviour<GlobalManager>.Instance.GetAllGlobalLabel()[label].Split(separator[0]);
+				string fileName = labelPath[labelPath.Length - 1];
+				GameManager.Instance.AdvSystemCore.ScriptJump(fileName, winLabel);
 			}
 			else
 			{
 				string separator = "/";
-				string text2 = empty2.Replace(":", string.Empty);
-				string[] array2 = SingletonMonoBehaviour<GlobalManager>.Instance.GetAllGlobalLabel()[text2].Split(new char[]
-				{
-			separator[0]
-				});
-				string nextLabel = array2[array2.Length - 1];
-				GameManager.Instance.AdvSystemCore.ScriptJump(nextLabel, empty2);
+				string label = loseLabel.Replace(":", string.Empty);
+				string[] labelPath = SingletonMonoBehaviour<GlobalManager>.Instance.GetAllGlobalLabel()[label].Split(separator[0]);
+				string fileName = labelPath[labelPath.Length - 1];
+				GameManager.Instance.AdvSystemCore.ScriptJump(fileName, loseLabel);
 			}
 			MapListManager.Instance.UpdateD_VariableValue();
 		}
@@ -112,13 +103,10 @@ namespace CaltaDex.System
 				else if (winLabel != string.Empty)
 				{
 					string separator = "/";
-					string text = winLabel.Replace(":", string.Empty);
-					string[] array = SingletonMonoBehaviour<GlobalManager>.Instance.GetAllGlobalLabel()[text].Split(new char[]
-					{
-						separator[0]
-					});
-					string nextLabel = array[array.Length - 1];
-					GameManager.Instance.AdvSystemCore.ScriptJump(nextLabel, winLabel);
+					string label = winLabel.Replace(":", string.Empty);
+					string[] labelPath = SingletonMonoBehaviour<GlobalManager>.Instance.GetAllGlobalLabel()[label].Split(separator[0]);
+					string fileName = labelPath[labelPath.Length - 1];
+					GameManager.Instance.AdvSystemCore.ScriptJump(fileName, winLabel);
 				}
 			}
 			else if (loseLabel == string.Empty)
@@ -128,25 +116,19 @@ namespace CaltaDex.System
 			else if (loseLabel != string.Empty)
 			{
 				string separator = "/";
-				string text = loseLabel.Replace(":", string.Empty);
-				string[] array = SingletonMonoBehaviour<GlobalManager>.Instance.GetAllGlobalLabel()[text].Split(new char[]
-				{
-			separator[0]
-				});
-				string nextLabel = array[array.Length - 1];
-				GameManager.Instance.AdvSystemCore.ScriptJump(nextLabel, loseLabel);
+				string label = loseLabel.Replace(":", string.Empty);
+				string[] labelPath = SingletonMonoBehaviour<GlobalManager>.Instance.GetAllGlobalLabel()[label].Split(separator[0]);
+				string fileName = labelPath[labelPath.Length - 1];
+				GameManager.Instance.AdvSystemCore.ScriptJump(fileName, loseLabel);
 			}
 		}
 
 		public void SetPowerAnalysis(string nowLine)
 		{
-			string text = nowLine.Replace("\\POWER(", string.Empty);
-			text = text.Replace(")", string.Empty);
-			string[] array = text.Split(new char[]
-			{
-				","[0]
-			});
-			int power = int.Parse(array[0].Replace("\"", string.Empty));
+			string argumentText = nowLine.Replace("\\POWER(", string.Empty);
+			argumentText = argumentText.Replace(")", string.Empty);
+			string[] arguments = argumentText.Split(SplitKonma[0]);
+			int power = int.Parse(arguments[0].Replace("\"", string.Empty));
 			MapListManager.Instance.s_combatPower.AddCombatPower(power);
 		}
 
@@ -158,13 +140,10 @@ namespace CaltaDex.System
 
 		public void SetTurnCountAnalysis(string nowLine)
 		{
-			string text = nowLine.Replace("\\TURNCOUNT(", string.Empty);
-			text = text.Replace(")", string.Empty);
-			string[] array = text.Split(new char[]
-			{
-				","[0]
-			});
-			int turn = int.Parse(array[0].Replace("\"", string.Empty));
+			string argumentText = nowLine.Replace("\\TURNCOUNT(", string.Empty);
+			argumentText = argumentText.Replace(")", string.Empty);
+			string[] arguments = argumentText.Split(SplitKonma[0]);
+			int turn = int.Parse(arguments[0].Replace("\"", string.Empty));
 			MapListManager.Instance.s_mapList.AddTurn(turn);
 		}
 	}
