@@ -40,9 +40,6 @@ namespace ZettaiJoteiToshi
             home_area_helpview
         }
 
-        /// <summary>
-        /// home_btn_addvalue is index 4, which SetButtonInteractive uses as a literal.
-        /// </summary>
         private enum ButtonList
         {
             home_btn_save = 0,
@@ -310,17 +307,17 @@ namespace ZettaiJoteiToshi
             //生死判定
             if(MapListManager.Instance.s_charaValue.Count == 0)
             {
-                // Index 4 is home_btn_addvalue. This check runs after the loop, so with no
-                // characters left the button stays disabled even when flag is true.
-                buttonList[4].SetInteractive(false);
+                // This check runs after the loop, so with no characters left the button stays
+                // disabled even when flag is true.
+                buttonList[(int) ButtonList.home_btn_addvalue].SetInteractive(false);
             }
             
 
-            toggleButtonList[0].SetInteractive(flag);
+            toggleButtonList[(int) ToggleButtonList.home_btn_effecton].SetInteractive(flag);
             // The toggle's images stop taking raycasts as well, so they catch no clicks while it
             // is disabled.
-            toggleButtonList[0].BackGround.raycastTarget = flag;
-            toggleButtonList[0].CheckImage.raycastTarget = flag;
+            toggleButtonList[(int) ToggleButtonList.home_btn_effecton].BackGround.raycastTarget = flag;
+            toggleButtonList[(int) ToggleButtonList.home_btn_effecton].CheckImage.raycastTarget = flag;
 
         }
         
