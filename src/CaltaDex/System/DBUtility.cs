@@ -66,8 +66,8 @@ namespace CaltaDex.System {
 
                     // A missing font asset makes the as-cast produce null, and that null is
                     // assigned. The material, by contrast, is applied only when it is found.
-                    TMP_FontAsset font1 = Resources.Load("FontAssets/" + fontSet.fontaset, typeof(TMP_FontAsset)) as TMP_FontAsset;
-                    obj.font = font1;
+                    TMP_FontAsset font = Resources.Load("FontAssets/" + fontSet.fontaset, typeof(TMP_FontAsset)) as TMP_FontAsset;
+                    obj.font = font;
 
                     //FontMaterial
                     Material mat = Resources.Load<Material>("FontAssets/" + fontSet.materialpreset);
@@ -159,12 +159,12 @@ namespace CaltaDex.System {
             // Module names for all entries are collected before SetupComponent, which takes the
             // whole array. The second loop then indexes ToggleButtonList by the same i, so the
             // list's order must follow taskname.
-            string[] rabioBtn = new string[taskname.Length];
+            string[] moduleNames = new string[taskname.Length];
 
             for (int i = 0; i < taskname.Length; i++) {
-                rabioBtn[i] = UIDirectoryName + GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(taskname[i]).uigismodulename;
+                moduleNames[i] = UIDirectoryName + GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(taskname[i]).uigismodulename;
             }
-            obj.SetupComponent(rabioBtn);
+            obj.SetupComponent(moduleNames);
             for (int i = 0; i < taskname.Length; i++) {
                 UiDataSourse uigis_datum = GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(taskname[i]);
                 // Runs for every entry, so the whole radio ends with the visibility of the last
@@ -182,32 +182,31 @@ namespace CaltaDex.System {
         /// <param name="UIDirectoryName"></param>
         /// <param name="basename"></param>
         public void UISetupFromDB(SliderController obj, string UIDirectoryName, string basename, TextMeshProUGUI percent = null, TextMeshProUGUI percentText = null) {
-            string modulename = UIDirectoryName;
-            string slide_arow = modulename + GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(basename + "_arow").uigismodulename;
-            string controlbar = modulename + GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(basename + "_controlbar").uigismodulename;
+            string slide_arow = UIDirectoryName + GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(basename + "_arow").uigismodulename;
+            string controlbar = UIDirectoryName + GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(basename + "_controlbar").uigismodulename;
             // basename must contain "_". Otherwise IndexOf returns -1 and Insert throws. For
             // example, "cfg_bgm" gives "cfg_btn_bgm", so the buttons use the rows "cfg_btn_bgm_up"
             // and "cfg_btn_bgm_down".
-            int remove_index = basename.IndexOf("_");
-            string button_base = basename.Insert(remove_index, "_btn");
+            int insert_index = basename.IndexOf("_");
+            string button_base = basename.Insert(insert_index, "_btn");
 
 
             string slider_button_up = string.Empty;
             string slider_button_down = string.Empty;
-            string controll_knob = modulename + GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(basename + "_controlknob").uigismodulename;
+            string control_knob = UIDirectoryName + GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(basename + "_controlknob").uigismodulename;
 
             UiDataSourse upButton = GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(button_base + "_up");
             // Up/down buttons are set up only when an "_up" row exists, and the "_down" row is
             // then required too. Without them, empty sprite names are passed to SetAllSprite.
             if (upButton != null) {
                 obj.SetupUpDownButtonActive(upButton.uigisvisible);
-                slider_button_up = modulename + GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(button_base + "_up").uigismodulename;
-                slider_button_down = modulename + GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(button_base + "_down").uigismodulename;
+                slider_button_up = UIDirectoryName + GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(button_base + "_up").uigismodulename;
+                slider_button_down = UIDirectoryName + GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(button_base + "_down").uigismodulename;
             }
 
             obj.gameObject.SetActive(GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(basename + "_controlbar").uigisvisible);
             obj.SetupComponent(UIDirectoryName + GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(basename + "_arow").uigismodulename);
-            obj.SetAllSprite(controlbar, controll_knob, slide_arow, slider_button_up, slider_button_down);
+            obj.SetAllSprite(controlbar, control_knob, slide_arow, slider_button_up, slider_button_down);
 
             obj.SetPosition(GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(basename + "_controlbar").uigisdispX, GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(basename + "_controlbar").uigisdispY);
             if (upButton != null) {
@@ -249,10 +248,10 @@ namespace CaltaDex.System {
             if (percentText != null) {
                 // Only percentText is checked, yet percent is passed too. For "cfg_bgm" the rows
                 // used are "cfg_area_bgm_percent" and "cfg_area_bgm_percent_text".
-                int remove_index2 = basename.IndexOf("_");
-                string button_base2 = basename.Insert(remove_index2, "_area");
-                UISetupFromDB(percent, button_base2 + "_percent");
-                UISetupFromDB(percentText, button_base2 + "_percent_text");
+                int area_index = basename.IndexOf("_");
+                string area_base = basename.Insert(area_index, "_area");
+                UISetupFromDB(percent, area_base + "_percent");
+                UISetupFromDB(percentText, area_base + "_percent_text");
             }
 
         }
@@ -264,12 +263,12 @@ namespace CaltaDex.System {
         /// <param name="taskname"></param>
         /// <returns></returns>
         public MultiToggleButtonController UISetupFromDB(MultiToggleButtonController obj, string UIDirectoryName, string[] taskname) {
-            string[] rabioBtn = new string[taskname.Length];
+            string[] moduleNames = new string[taskname.Length];
 
             for (int i = 0; i < taskname.Length; i++) {
-                rabioBtn[i] = UIDirectoryName + GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(taskname[i]).uigismodulename;
+                moduleNames[i] = UIDirectoryName + GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(taskname[i]).uigismodulename;
             }
-            obj.SetupComponent(rabioBtn);
+            obj.SetupComponent(moduleNames);
             for (int i = 0; i < taskname.Length; i++) {
                 UiDataSourse uigis_datum = GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(taskname[i]);
                 obj.MultiToggleButtons[i].SetPosition(uigis_datum.uigisdispX, uigis_datum.uigisdispY);
