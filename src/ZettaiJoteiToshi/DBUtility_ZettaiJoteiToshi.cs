@@ -129,12 +129,12 @@ namespace ZettaiJoteiToshi
 
 					//アライメント
 					//16進数→int変換
-					int intIgnoringCase = Convert.ToInt32(fontdata.alignment_side, 16);
+					int side = Convert.ToInt32(fontdata.alignment_side, 16);
 					//16進数→int変換
-					int intNotIgnoringCase = Convert.ToInt32(fontdata.alignment_length, 16);
+					int length = Convert.ToInt32(fontdata.alignment_length, 16);
 
 					//TextMeshProUGUIの縦横配置は結合して一つのenumで処理する。
-					TextAlignmentOptions alignmentEnum = (TextAlignmentOptions)(intIgnoringCase | intNotIgnoringCase);
+					TextAlignmentOptions alignmentEnum = (TextAlignmentOptions)(side | length);
 					// The two hex strings are OR'd into one TextMeshPro value. For example, "2"
 					// and "200" give 0x202, TextAlignmentOptions.Center. A non-hex string throws
 					// FormatException.
@@ -175,9 +175,9 @@ namespace ZettaiJoteiToshi
 				{
 					//size→+ size/2  （UIギスのPivotで変動する！！）
 					int addwx = (int)obj.GetComponent<RectTransform>().sizeDelta.x;
-					int wx = (int)(addwx / 2);
+					int wx = addwx / 2;
 					int addwy = (int)obj.GetComponent<RectTransform>().sizeDelta.y;
-					int wy = (int)(addwy / 2);
+					int wy = addwy / 2;
 					obj.SetPosition((data.disp_x + wx), (data.disp_y - wy));
 				}
 				else
@@ -259,30 +259,28 @@ namespace ZettaiJoteiToshi
 		/// </summary>
 		public void UISetupFromDB(CaltaDex.UI.SliderController obj, string UIDirectoryName, string basename, TextMeshProUGUI percent = null, TextMeshProUGUI percentText = null)
 		{
-			string UIgisspritebase = UIDirectoryName;
-			string haikeispritename = UIgisspritebase + SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetG_Uigis(basename + "_nob").modulename;
+			string haikeispritename = UIDirectoryName + SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetG_Uigis(basename + "_nob").modulename;
 			string barspritename = string.Empty;
-			string jougenonoff = basename;
 			string jougenname = string.Empty;
 			string kagennname = string.Empty;
-			string kagennoffname = string.Empty;
+			string knobspritename = string.Empty;
 
 
 			// The up/down buttons are optional and depend on the "_up" row. When that row exists,
 			// a "_down" row must exist too, since it is read without a check.
-			G_Uigis jougenDataUigis = SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetG_Uigis(jougenonoff + "_up");
+			G_Uigis jougenDataUigis = SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetG_Uigis(basename + "_up");
 			if (jougenDataUigis != null)
 			{
 				obj.SetupUpDownButtonActive(jougenDataUigis.visible);
-				jougenname = UIgisspritebase + SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetG_Uigis(jougenonoff + "_up").modulename;
-				kagennname = UIgisspritebase + SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetG_Uigis(jougenonoff + "_down").modulename;
+				jougenname = UIDirectoryName + SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetG_Uigis(basename + "_up").modulename;
+				kagennname = UIDirectoryName + SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetG_Uigis(basename + "_down").modulename;
 			}
 
 			//スライダー設定
 			obj.SetupComponent(UIDirectoryName + SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetG_Uigis(basename + "_nob").modulename + "_off");
 
 			//スプライト設定
-			obj.SetAllSprite(barspritename, kagennoffname, haikeispritename, jougenname, kagennname);
+			obj.SetAllSprite(barspritename, knobspritename, haikeispritename, jougenname, kagennname);
 
 			//上下ボタン
 			if (jougenDataUigis != null)
@@ -295,12 +293,12 @@ namespace ZettaiJoteiToshi
 				// Button rows hold absolute positions. Both axes become row minus slider position:
 				// slider (100, -50) and row (130, 40) give (30, 90).
 				obj.GetUpButton().SetPosition(
-					SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetG_Uigis(jougenonoff + "_up").disp_x - parentPosition.x,
-					-1 * parentPosition.y + SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetG_Uigis(jougenonoff + "_up").disp_y
+					SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetG_Uigis(basename + "_up").disp_x - parentPosition.x,
+					-1 * parentPosition.y + SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetG_Uigis(basename + "_up").disp_y
 				);
 				obj.GetDownButton().SetPosition(
-					SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetG_Uigis(jougenonoff + "_down").disp_x - parentPosition.x,
-					-1 * parentPosition.y + SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetG_Uigis(jougenonoff + "_down").disp_y
+					SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetG_Uigis(basename + "_down").disp_x - parentPosition.x,
+					-1 * parentPosition.y + SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetG_Uigis(basename + "_down").disp_y
 				);
 			}
 
@@ -324,28 +322,27 @@ namespace ZettaiJoteiToshi
 		/// </summary>
 		public void UISetupFromDB(CaltaDex.UI.SliderController obj, string UIDirectoryName, string basename)
 		{
-			string UIgisspritebase = UIDirectoryName;
 			// This overload reads rows from the engine-side holder through GetUigis, not from the
 			// G_Uigis table. The "_arow", "_controlbar" and "_controlknob" rows must all exist.
-			string haikeispritename = UIgisspritebase + GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(basename + "_arow").uigismodulename;
-			string barspritename = UIgisspritebase + GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(basename + "_controlbar").uigismodulename;
+			string haikeispritename = UIDirectoryName + GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(basename + "_arow").uigismodulename;
+			string barspritename = UIDirectoryName + GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(basename + "_controlbar").uigismodulename;
 			int find = basename.IndexOf("_");
 			// "_btn" goes before the first underscore, so "bgm_vol" gives "bgm_btn_vol_up" and
 			// "bgm_btn_vol_down".
-			string jougenonoff = basename.Insert(find, "_btn");
+			string buttonbase = basename.Insert(find, "_btn");
 			string jougenname = string.Empty;
 			string kagennname = string.Empty;
-			string kagennoffname = UIgisspritebase + GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(basename + "_controlknob").uigismodulename;
+			string knobspritename = UIDirectoryName + GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(basename + "_controlknob").uigismodulename;
 
 
 			//ギス情報から表示/非表示を設定
-			UiDataSourse jougenDataUigis = GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(jougenonoff + "_up");
+			UiDataSourse jougenDataUigis = GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(buttonbase + "_up");
 
 			if (jougenDataUigis != null)
 			{
 				obj.SetupUpDownButtonActive(jougenDataUigis.uigisvisible);
-				jougenname = UIgisspritebase + GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(jougenonoff + "_up").uigismodulename;
-				kagennname = UIgisspritebase + GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(jougenonoff + "_down").uigismodulename;
+				jougenname = UIDirectoryName + GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(buttonbase + "_up").uigismodulename;
+				kagennname = UIDirectoryName + GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(buttonbase + "_down").uigismodulename;
 			}
 			obj.gameObject.SetActive(GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(basename + "_controlbar").uigisvisible);
 
@@ -353,7 +350,7 @@ namespace ZettaiJoteiToshi
 			obj.SetupComponent(UIDirectoryName + GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(basename + "_arow").uigismodulename);
 
 			//スプライト設定
-			obj.SetAllSprite(barspritename, kagennoffname, haikeispritename, jougenname, kagennname);
+			obj.SetAllSprite(barspritename, knobspritename, haikeispritename, jougenname, kagennname);
 			obj.SetPosition(GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(basename + "_controlbar").uigisdispX, GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(basename + "_controlbar").uigisdispY);
 
 			if (jougenDataUigis != null)
@@ -364,12 +361,12 @@ namespace ZettaiJoteiToshi
 				//ギスの設定から位置を算出
 				Vector3 parentPosition = obj.GetComponent<RectTransform>().anchoredPosition3D;
 				obj.GetUpButton().SetPosition(
-					GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(jougenonoff + "_up").uigisdispX - parentPosition.x,
-					-1 * parentPosition.y + GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(jougenonoff + "_up").uigisdispY
+					GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(buttonbase + "_up").uigisdispX - parentPosition.x,
+					-1 * parentPosition.y + GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(buttonbase + "_up").uigisdispY
 				);
 				obj.GetDownButton().SetPosition(
-					GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(jougenonoff + "_down").uigisdispX - parentPosition.x,
-					-1 * parentPosition.y + GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(jougenonoff + "_down").uigisdispY
+					GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(buttonbase + "_down").uigisdispX - parentPosition.x,
+					-1 * parentPosition.y + GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(buttonbase + "_down").uigisdispY
 				);
 			}
 
@@ -386,8 +383,8 @@ namespace ZettaiJoteiToshi
 			(obj.FindChild(obj.gameObject, "Slider/Handle Slide Area/Handle")).GetComponent<RectTransform>().sizeDelta = new Vector2((float)GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(basename + "_arow").uigisareawidth, 0);
 
 
-			GameObject obj2 = obj.transform.GetComponentInChildren<UnityEngine.UI.Slider>().gameObject;
-			CaltaDex.SystemUtility.GetInstance().ObjectSizeToSprite(obj2, ResourceManager.Instance.GetSprite(barspritename));
+			GameObject sliderObject = obj.transform.GetComponentInChildren<UnityEngine.UI.Slider>().gameObject;
+			CaltaDex.SystemUtility.GetInstance().ObjectSizeToSprite(sliderObject, ResourceManager.Instance.GetSprite(barspritename));
 			(obj.FindChild(obj.gameObject, "Slider")).GetComponent<RectTransform>().sizeDelta = new Vector2(uigisSButtonPos.uigisareawidth, uigisSButtonPos.uigisareaheight);
 
 		}
@@ -398,9 +395,8 @@ namespace ZettaiJoteiToshi
 		/// </summary>
 		public void UISetupFromDB(CaltaDex.UI.SliderController obj, string UIDirectoryName, string basename, Image.Type fillType, int fillOrigin, bool fillClockwise)
 		{
-			string UIgisspritebase = UIDirectoryName;
 			// The whole gauge comes from the single row named basename.
-			string barspritename = UIgisspritebase + SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetG_Uigis(basename).modulename;
+			string barspritename = UIDirectoryName + SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetG_Uigis(basename).modulename;
 
 
 			//スライダー設定
