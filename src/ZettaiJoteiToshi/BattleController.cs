@@ -800,10 +800,10 @@ namespace ZettaiJoteiToshi
         {
             // This is t * 4 - 30 * t² / 2. It stays positive until t ≈ 0.133 s, so the numbers
             // first pull back outward and then accelerate toward the centre.
-            float vecter = iniAccel * state_timer - moveAccel * state_timer * state_timer / 2;
+            float velocity = iniAccel * state_timer - moveAccel * state_timer * state_timer / 2;
 
-            Vector3 offsetPos = new Vector3(vecter, 0f, 0f);
-            Vector3 enemyOffsetPos = new Vector3(vecter, 0f, 0f);
+            Vector3 offsetPos = new Vector3(velocity, 0f, 0f);
+            Vector3 enemyOffsetPos = new Vector3(velocity, 0f, 0f);
             playerStrRect.localPosition -= offsetPos * 60 * Time.deltaTime;
             enemyStrRect.localPosition += enemyOffsetPos * 60 * Time.deltaTime;
 
@@ -821,13 +821,13 @@ namespace ZettaiJoteiToshi
 
         private void StartCollide()
         {
-            ParticleSystem particleTime = ringPrefab.GetComponent<ParticleSystem>();
-            float particleInteval = particleTime.main.startLifetimeMultiplier;
+            ParticleSystem ringParticle = ringPrefab.GetComponent<ParticleSystem>();
+            float particleLifetime = ringParticle.main.startLifetimeMultiplier;
 
             // The ring is delayed so that its particle lifetime ends as the count-up reaches the
             // 90% stop. For example, 90 / 60 * 0.9 = 1.35 s, minus a 1 s lifetime, gives 0.35 s.
             // If the result is zero or less, no ring is spawned.
-            float time = strCountTime / 60 * countStopRate - particleInteval;
+            float time = strCountTime / 60 * countStopRate - particleLifetime;
 
             if (time > 0)
             {
@@ -879,7 +879,7 @@ namespace ZettaiJoteiToshi
 				// This adds difference / strCountTime per 60-fps frame. With 90 frames a bonus of
 				// 300 rises by about 3.3 per frame and reaches the 90% stop after about 1.35
 				// seconds.
-				curPlayerStr += (float)playerDifferenceStrength / strCountTime * (60 * Time.deltaTime);
+				curPlayerStr += playerDifferenceStrength / strCountTime * (60 * Time.deltaTime);
 
 				// A negative enemy bonus is skipped: the count holds at the base, which stays at or
 				// above the 90% stop, and StartResult writes the lowered total.
@@ -913,7 +913,7 @@ namespace ZettaiJoteiToshi
 				// Unlike UpdateCollide, this step is per frame and not scaled by deltaTime. It
 				// carries the count on past the 90% stop toward the clamped final strength during
 				// the flash delay.
-				curPlayerStr += (float)playerDifferenceStrength / strCountTime;
+				curPlayerStr += playerDifferenceStrength / strCountTime;
 
 				curEnemyStr += Mathf.Max(enemyDifferenceStrength, 0f) / strCountTime;
 	
@@ -1211,7 +1211,7 @@ namespace ZettaiJoteiToshi
                 // with power 20 gives 300, and the enemy total becomes 1800. A negative power
                 // gives a negative bonus, which the shake, enemy support and count-up steps all
                 // skip.
-                enemyDifferenceStrength = (int)((float)enemyStrength * powerRate);
+                enemyDifferenceStrength = (int)(enemyStrength * powerRate);
             }
 
             enemyStrength += enemyDifferenceStrength;
@@ -1221,10 +1221,10 @@ namespace ZettaiJoteiToshi
             // These are the base values before any bonus. The next line takes the higher of the
             // final totals.
             int pauseHighStr = playerPauseStr > enemyPauseStr ? playerPauseStr : enemyPauseStr;
-            int curHihgStr = playerStrength > enemyStrength ? playerStrength : enemyStrength;
+            int curHighStr = playerStrength > enemyStrength ? playerStrength : enemyStrength;
 
             pauseCountUpSpeed = GetPauseCountUpSpeed(pauseHighStr);
-            strCountUpSpeed = GetStrCountUpSpeed(curHihgStr);
+            strCountUpSpeed = GetStrCountUpSpeed(curHighStr);
         }
         private float GetPauseCountUpSpeed(int strValue)
         {
@@ -1249,14 +1249,12 @@ namespace ZettaiJoteiToshi
             defaultSpeed = defaultSpeed <= 0 ? 10.0f : defaultSpeed;
             return defaultSpeed;
         }
-        private float GetStrCountTime(int time)
+        private float GetStrCountTime(int helperCount)
         {
             // Each helper after the first adds cutInTime frames, so three helpers give 90 + 50 * 2
             // = 190. The value builds on the current strCountTime, so it must be called only once
             // per battle.
-            float reCalcTime = time > 1 ? strCountTime + cutInTime * (time - 1) : strCountTime;
-
-            return reCalcTime;
+            return helperCount > 1 ? strCountTime + cutInTime * (helperCount - 1) : strCountTime;
         }
 
         private void SetResultEffect()
