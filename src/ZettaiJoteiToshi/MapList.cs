@@ -285,11 +285,9 @@ namespace ZettaiJoteiToshi
             {
                 pointId = symbolPosition.pointId;
                 enemyId = symbolPosition.enemyId;
-                Enemy enemyValue = SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetEnemy(enemyId);
-                // The local variable named enemyValue hides the property, so "this." is needed to
-                // write the property rather than the local.
-                this.enemyValue = enemyValue.enemypowervalue;
-                enemyRewardValue = enemyValue.battlereward;
+                Enemy enemy = SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetEnemy(enemyId);
+                enemyValue = enemy.enemypowervalue;
+                enemyRewardValue = enemy.battlereward;
                 winLabel = symbolPosition.winLabel;
                 loseLabel = symbolPosition.loseLabel;
 
@@ -630,9 +628,9 @@ namespace ZettaiJoteiToshi
                 charaId = charaEvent.displaybutton;
                 powerValue = charaEvent.addvalue;
             }
-            public void AddpowerValue(int _powerValeu)
+            public void AddpowerValue(int _powerValue)
             {
-                powerValue += _powerValeu;
+                powerValue += _powerValue;
             }
             public int charaId { get; set; }     // キャラID
             public int powerValue { get; set; }  // 現在戦闘値

@@ -143,7 +143,7 @@ namespace ZettaiJoteiToshi
         /// </summary>
         public void InitD_VariableValue()
         {
-            Dictionary<string, string> gameIngams = SingletonMonoBehaviour<GlobalManager>.Instance.GetAllIngames();
+            Dictionary<string, string> gameIngames = SingletonMonoBehaviour<GlobalManager>.Instance.GetAllIngames();
             d_variableValue.Clear();
 
             // Type codes: 1 map open, 2 skull event display, 3 chara event display, 4 symbol lock,
@@ -153,14 +153,14 @@ namespace ZettaiJoteiToshi
             List<Map> map = SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetMap().FindAll(x => x.openvariable != string.Empty);
             foreach (Map m in map)
             {
-                if (!gameIngams.ContainsKey(m.openvariable))
+                if (!gameIngames.ContainsKey(m.openvariable))
                 {
                     continue;
                 }
 
                 string variableName = m.openvariable;
                 // Only the exact string "1" counts as true.
-                bool variableValue = gameIngams[variableName] == "1";
+                bool variableValue = gameIngames[variableName] == "1";
                 d_variableValue.Add(new MapList.D_VariableValue(variableType, variableName, variableValue));
             }
 
@@ -168,13 +168,13 @@ namespace ZettaiJoteiToshi
             List<SkullEvent> skullEvent = SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetSkullEvent().FindAll(x => x.dispvariable != string.Empty);
             foreach (SkullEvent m in skullEvent)
             {
-                if (!gameIngams.ContainsKey(m.dispvariable))
+                if (!gameIngames.ContainsKey(m.dispvariable))
                 {
                     continue;
                 }
 
                 string variableName = m.dispvariable;
-                bool variableValue = gameIngams[variableName] == "1";
+                bool variableValue = gameIngames[variableName] == "1";
                 d_variableValue.Add(new MapList.D_VariableValue(variableType, variableName, variableValue));
             }
 
@@ -182,13 +182,13 @@ namespace ZettaiJoteiToshi
             List<CharaEvent> charaEvent = SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetCharaEvent().FindAll(x => x.dispvariable != string.Empty);
             foreach (CharaEvent m in charaEvent)
             {
-                if (!gameIngams.ContainsKey(m.dispvariable))
+                if (!gameIngames.ContainsKey(m.dispvariable))
                 {
                     continue;
                 }
 
                 string variableName = m.dispvariable;
-                bool variableValue = gameIngams[variableName] == "1";
+                bool variableValue = gameIngames[variableName] == "1";
                 d_variableValue.Add(new MapList.D_VariableValue(variableType, variableName, variableValue));
             }
 
@@ -196,13 +196,13 @@ namespace ZettaiJoteiToshi
             List<Symbol> symbol = SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetSymbol().FindAll(x => x.lockvariable != string.Empty);
             foreach (Symbol m in symbol)
             {
-                if (!gameIngams.ContainsKey(m.lockvariable))
+                if (!gameIngames.ContainsKey(m.lockvariable))
                 {
                     continue;
                 }
 
                 string variableName = m.lockvariable;
-                bool variableValue = gameIngams[variableName] == "1";
+                bool variableValue = gameIngames[variableName] == "1";
                 d_variableValue.Add(new MapList.D_VariableValue(variableType, variableName, variableValue));
             }
 
@@ -210,13 +210,13 @@ namespace ZettaiJoteiToshi
             List<BroadCastScript> broadCastScripts = SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetBroadCastScript().FindAll(x => x.variablename != string.Empty);
             foreach (BroadCastScript m in broadCastScripts)
             {
-                if (!gameIngams.ContainsKey(m.variablename))
+                if (!gameIngames.ContainsKey(m.variablename))
                 {
                     continue;
                 }
 
                 string variableName = m.variablename;
-                bool variableValue = gameIngams[variableName] == "1";
+                bool variableValue = gameIngames[variableName] == "1";
                 d_variableValue.Add(new MapList.D_VariableValue(variableType, variableName, variableValue));
             }
         }
@@ -230,25 +230,25 @@ namespace ZettaiJoteiToshi
             // throws on Add. Example: buttons 1,1,2 with addvalue 10,5,7 give {1:15, 2:7}. With no
             // rows the result is {1:0}, and if the first button is not 1, an extra {1:0} entry is
             // added.
-            int charaBotton = 1;
+            int charaButton = 1;
             int charaValue = 0;
 
             //なつきから順に計算
             List<CharaEvent> charaEvent = SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetCharaEvent().FindAll(x => x.displaybutton != 0);
             foreach (CharaEvent c in charaEvent)
             {
-                if (charaBotton == c.displaybutton)
+                if (charaButton == c.displaybutton)
                 {
                     charaValue += c.addvalue;
                 }
                 else
                 {
-                    d_charaPowerValue.Add(charaBotton, new MapList.D_CharaPowerValue(charaBotton, charaValue));
-                    charaBotton = c.displaybutton;
+                    d_charaPowerValue.Add(charaButton, new MapList.D_CharaPowerValue(charaButton, charaValue));
+                    charaButton = c.displaybutton;
                     charaValue = c.addvalue;
                 }
             }
-            d_charaPowerValue.Add(charaBotton, new MapList.D_CharaPowerValue(charaBotton, charaValue));
+            d_charaPowerValue.Add(charaButton, new MapList.D_CharaPowerValue(charaButton, charaValue));
         }
 
         /// <summary>
@@ -256,14 +256,14 @@ namespace ZettaiJoteiToshi
         /// </summary>
         public void UpdateD_VariableValue()
         {
-            Dictionary<string, string> gameIngams = SingletonMonoBehaviour<GlobalManager>.Instance.GetAllIngames();
+            Dictionary<string, string> gameIngames = SingletonMonoBehaviour<GlobalManager>.Instance.GetAllIngames();
             int openMapNum = 0;
 
             foreach (MapList.D_VariableValue variable in d_variableValue)
             {
                 // The indexer throws if a variable has disappeared from the ingame values since
                 // InitD_VariableValue ran.
-                variable.variablevalue = gameIngams[variable.variablename] == "1";
+                variable.variablevalue = gameIngames[variable.variablename] == "1";
                 if (!variable.variablevalue)
                 {
                     continue;
@@ -468,8 +468,8 @@ namespace ZettaiJoteiToshi
             // Only enemies with battlevalue 1 are raised by s_broadTurn.powerValue percent.
             // Example: 200 at 25 gives 0.25, plus 50, for 250. The int cast truncates.
             float powerValue = enemy.battlevalue == 1 ? s_broadTurn.powerValue / 100f : 0;
-            int decreaseEnemyValue = (int)(enemyValue * powerValue);
-            enemyValue += decreaseEnemyValue;
+            int enemyBonusValue = (int)(enemyValue * powerValue);
+            enemyValue += enemyBonusValue;
 
             // The ally total must be strictly greater. A tie is a loss.
             if (enemyValue < combatPowerValue)
@@ -483,11 +483,11 @@ namespace ZettaiJoteiToshi
         /// <summary>
         /// 戦闘終了した際に、戦力値を加算する
         /// </summary>
-        /// <param name="enmeyValue"></param>
-        public void AddCombatPower(int enmeyValue)
+        /// <param name="enemyValue"></param>
+        public void AddCombatPower(int enemyValue)
         {
             // This adds directly, without the dialog queued by the reward path in SetMapData.
-            s_combatPower.combatPowerValue = s_combatPower.combatPowerValue + enmeyValue;
+            s_combatPower.combatPowerValue = s_combatPower.combatPowerValue + enemyValue;
         }
 
         /// <summary>
@@ -509,7 +509,7 @@ namespace ZettaiJoteiToshi
         {
             // Returns the first entry for the turn, or null when none matches.
             MapList.S_BroadCastScript broadCast = s_broadCastScripts.Find(x => x.turnValue == turnValue);
-            return broadCast != null ? broadCast : null;
+            return broadCast;
         }
     }
 
