@@ -106,14 +106,14 @@ namespace ZettaiJoteiToshi
         /// <summary>拠点イベント用ボタンの辞書型データ</summary>
         private Dictionary<int, ButtonController> charaEventButtonDic;
         /// <summary>カーソルが合っているかどうか</summary>
-        private bool onCursolFlag;
+        private bool onCursorFlag;
 
         /// <summary>表情チェンジにかかる時間</summary>
         private readonly float ChangeTime = 0.75f;
         /// <summary>アセットフォルダのパス</summary>
         private readonly string directory = "map/";
-        /// <summary>アニメーション時間</summary>
-        private readonly float animationTime = 3f;
+        /// <summary>アニメーション速度</summary>
+        private readonly float animationSpeed = 3f;
         /// <summary>情報文変更のためのフラグ</summary>
         private bool onExitFlag = true;
 
@@ -140,7 +140,7 @@ namespace ZettaiJoteiToshi
         /// <summary>拠点イベント表示中フラグ</summary>
         public bool showEventFlag;
         /// <summary>１フレーム遅延フラグ</summary>
-        private bool oneFlameFlag;
+        private bool oneFrameFlag;
         /// <summary>キャラボタン移動用フラグ</summary>
         private bool moveFlag;
         /// <summary>キャラボタンの移動量</summary>
@@ -176,7 +176,7 @@ namespace ZettaiJoteiToshi
                 SystemUtility_ZettaiJoteiToshi.NormalButtonSelect(baseButton.name, false);
                 G_Uigis data = SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetG_Uigis(baseButton.name);
                 helpText.text = data.help_text;
-                onCursolFlag = true;
+                onCursorFlag = true;
                 onExitFlag = false;
                 mapCharaParamaterArea.MoveCharaPanel();
                 
@@ -185,7 +185,7 @@ namespace ZettaiJoteiToshi
             {
                 Dialog_msg message = GameManager.Instance.AdvSystemCore.DatabaseHolder.GetDialogMsg("mes_mapinfomation");
                 helpText.text = message.message;
-				onCursolFlag = false;
+				onCursorFlag = false;
                 onExitFlag = true;
 			});
             // Registered before ClickBaseButton at the end of Initialize, so showEventFlag is
@@ -302,19 +302,19 @@ namespace ZettaiJoteiToshi
         public void ShowHideCharaParamArea()
         {
             // Hiding needs two calls in a row with no hover, a finished exit and no open event.
-            // The first call only arms oneFlameFlag, and any hover or open event disarms it.
-            if (onCursolFlag || showEventFlag)
+            // The first call only arms oneFrameFlag, and any hover or open event disarms it.
+            if (onCursorFlag || showEventFlag)
             {
                 mapCharaParamaterArea.MoveCharaPanel();
-                oneFlameFlag = false;
+                oneFrameFlag = false;
             }
-            else if (!onCursolFlag && onExitFlag && !showEventFlag && oneFlameFlag)
+            else if (!onCursorFlag && onExitFlag && !showEventFlag && oneFrameFlag)
             {
                 mapCharaParamaterArea.HideCharaPanel();
             }
-            else if (!onCursolFlag && onExitFlag && !showEventFlag && !oneFlameFlag)
+            else if (!onCursorFlag && onExitFlag && !showEventFlag && !oneFrameFlag)
             {
-                oneFlameFlag = true;
+                oneFrameFlag = true;
             }
         }
 
@@ -348,7 +348,7 @@ namespace ZettaiJoteiToshi
                 skullEventTurnSlider.SetValue(value);
 
                 // With one turn left the panel animation plays three times as fast.
-                if (remainingTurn == 1) panelAnimator.speed = this.animationTime;
+                if (remainingTurn == 1) panelAnimator.speed = this.animationSpeed;
 
                 // The skull colour is left unset only when the pending battle set already targets
                 // this enemy with an empty pointId.
@@ -398,7 +398,7 @@ namespace ZettaiJoteiToshi
             // story is loaded instead and the callback never runs.
             if (nowTurn == 1)
             {
-                panelAnimator.speed = this.animationTime;
+                panelAnimator.speed = this.animationSpeed;
                 method?.Invoke();
             }
             else if (nowTurn == 0)
