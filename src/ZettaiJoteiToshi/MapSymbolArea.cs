@@ -64,10 +64,10 @@ namespace ZettaiJoteiToshi
             // flow ends, such as a loss with no label or when the notice chain restarts.
             transparentPanel.SetActive(false);
 
-            foreach (var symbolObj in MapListManager.Instance.d_symbolPosition)
+            foreach (var symbolPosition in MapListManager.Instance.d_symbolPosition)
             {
-                var symbolObject = UIManager.Create<SymbolObject>(this.gameObject, symbolObj.pointId, string.Empty, false);
-                symbolObject.Initialize(symbolObj);
+                var symbolObject = UIManager.Create<SymbolObject>(this.gameObject, symbolPosition.pointId, string.Empty, false);
+                symbolObject.Initialize(symbolPosition);
                 symbolObject.SymbolButton.onEnter.AddListener(symbolObject.OnCursorButtonAnimator);
                 symbolObject.SymbolButton.onExit.AddListener(symbolObject.ExitCursorButtonAnimator);
 
@@ -75,7 +75,7 @@ namespace ZettaiJoteiToshi
                 {
                     // s_symbolList must hold every pointId in d_symbolPosition, or the indexer
                     // throws. It is read at click time, so flags changed by earlier clicks apply.
-                    var symbolList = MapListManager.Instance.s_symbolList[symbolObj.pointId];
+                    var symbolList = MapListManager.Instance.s_symbolList[symbolPosition.pointId];
 
                     enemyFlag = false;
 
@@ -106,16 +106,16 @@ namespace ZettaiJoteiToshi
                     }
 
                     //敵ではないし、スクリプトもないとき 以下の処理でアイコンをクリアにして、クリア連鎖を答えるスクリプト
-                    if (symbolObj.enemyId == string.Empty && symbolObj.scriptLabel == string.Empty)
+                    if (symbolPosition.enemyId == string.Empty && symbolPosition.scriptLabel == string.Empty)
                     {
                         // A point with neither an enemy nor a script is cleared at once, with no
                         // battle and no confirmation.
-                        MapListManager.Instance.ClickSymbolButton(symbolObj.pointId);
+                        MapListManager.Instance.ClickSymbolButton(symbolPosition.pointId);
                         this.transparentPanel.SetActive(true);
                         // A later Initialize resumes a pending clear when this pointId is set.
                         // This clear is handled here, so the id is emptied first.
                         MapListManager.Instance.s_symbolClick.pointId = string.Empty;
-                        MapListManager.Instance.s_symbolList[symbolObj.pointId].clearFlag = true;
+                        MapListManager.Instance.s_symbolList[symbolPosition.pointId].clearFlag = true;
                         symbolObject.ChangeSymbolImage(SymbolObject.SymbolIconType.flagPoint, () =>
                         {
                             //クリアポイントの場合にターンを加算
@@ -136,7 +136,7 @@ namespace ZettaiJoteiToshi
                     }
 
                     //スクリプトがない場合
-                    if (symbolObj.scriptLabel == string.Empty)
+                    if (symbolPosition.scriptLabel == string.Empty)
                     {
                         //シンボルクリック後に会話表示する場合
                         if (Systems.UserSaveData.UserConfig.System.isShowDialog == true)
@@ -150,19 +150,19 @@ namespace ZettaiJoteiToshi
                                     () =>
                                     {
                                         //はい
-                                        YesAction(symbolObj);
+                                        YesAction(symbolPosition);
                                     },
                                     () =>
                                     {
                                         //戦闘or戦闘スキップの処理
-                                        DialogEndAction(symbolObject, symbolObj);
+                                        DialogEndAction(symbolObject, symbolPosition);
                                     }
                                 );
                         }
                         else
                         {
                             //はい
-                            YesAction(symbolObj);
+                            YesAction(symbolPosition);
 
                             //戦闘or戦闘スキップの処理
                             if (MapListManager.Instance.s_mapList.battleSkipFlag == false)
@@ -188,7 +188,7 @@ namespace ZettaiJoteiToshi
                                         if (winLabel == string.Empty)
                                         {
                                             MapListManager.Instance.s_symbolClick.pointId = string.Empty;
-                                            MapListManager.Instance.s_symbolList[symbolObj.pointId].clearFlag = true;
+                                            MapListManager.Instance.s_symbolList[symbolPosition.pointId].clearFlag = true;
                                             symbolObject.ChangeSymbolImage(SymbolObject.SymbolIconType.flagPoint, () =>
                                             {
                                                 ChangeSymbolIconEvent();
@@ -232,15 +232,15 @@ namespace ZettaiJoteiToshi
                         {
                             // Only scripted points that also have an enemy load a battle set
                             // before the story starts.
-                            if (symbolObj.enemyId != string.Empty)
+                            if (symbolPosition.enemyId != string.Empty)
                             {
-                                MapListManager.Instance.s_battleSet.SetS_BattleSet(symbolObj);
+                                MapListManager.Instance.s_battleSet.SetS_BattleSet(symbolPosition);
                             }
 
-                            MapListManager.Instance.ClickSymbolButton(symbolObj.pointId);
+                            MapListManager.Instance.ClickSymbolButton(symbolPosition.pointId);
                             this.transparentPanel.SetActive(true);
 
-                            GoToAdventure(symbolObj.scriptLabel);
+                            GoToAdventure(symbolPosition.scriptLabel);
                         };
 
                         //一連の流れ.マップシンボルを選択した時
@@ -260,7 +260,7 @@ namespace ZettaiJoteiToshi
                     }
                 });
 
-                this.symbolObjList.Add(symbolObj.pointId, symbolObject);
+                this.symbolObjList.Add(symbolPosition.pointId, symbolObject);
             }
 
             // A battle set or pending click left from an earlier selection resumes the icon chain
@@ -281,24 +281,24 @@ namespace ZettaiJoteiToshi
         /// <summary>
         /// はい
         /// </summary>
-        private void YesAction(MapList.D_SymbolPosition symbolObj)
+        private void YesAction(MapList.D_SymbolPosition symbolPosition)
         {
             //敵の情報ロード
-            if (symbolObj.enemyId != string.Empty)
+            if (symbolPosition.enemyId != string.Empty)
             {
                 // The enemy is loaded only when the point has one. ClickSymbolButton records the
                 // point either way.
-                MapListManager.Instance.s_battleSet.SetS_BattleSet(symbolObj);
+                MapListManager.Instance.s_battleSet.SetS_BattleSet(symbolPosition);
             }
 
-            MapListManager.Instance.ClickSymbolButton(symbolObj.pointId);
+            MapListManager.Instance.ClickSymbolButton(symbolPosition.pointId);
             this.transparentPanel.SetActive(true);
         }
 
         /// <summary>
         /// 一連の流れ終了時アクション
         /// </summary>
-        private void DialogEndAction(SymbolObject symbolObject, MapList.D_SymbolPosition symbolObj)
+        private void DialogEndAction(SymbolObject symbolObject, MapList.D_SymbolPosition symbolPosition)
         {
             //戦闘or戦闘スキップの処理
             if (MapListManager.Instance.s_mapList.battleSkipFlag == false)
@@ -321,7 +321,7 @@ namespace ZettaiJoteiToshi
                         if (winLabel == string.Empty)
                         {
                             MapListManager.Instance.s_symbolClick.pointId = string.Empty;
-                            MapListManager.Instance.s_symbolList[symbolObj.pointId].clearFlag = true;
+                            MapListManager.Instance.s_symbolList[symbolPosition.pointId].clearFlag = true;
                             symbolObject.ChangeSymbolImage(SymbolObject.SymbolIconType.flagPoint, () =>
                             {
                                 ChangeSymbolIconEvent();
