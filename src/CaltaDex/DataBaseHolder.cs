@@ -125,8 +125,7 @@ namespace CaltaDex {
                 uiVoiceTestList.Add(new UiVoiceTest(voiceGroupValue, rootStr, identity_str + string.Format("{0:D4}", sampleNum + i)));
             }
 
-            var uiVoiceParam = uiVoiceTestList.ToArray();
-            return uiVoiceParam;
+            return uiVoiceTestList.ToArray();
         }
 
         /// <summary>
@@ -351,8 +350,7 @@ namespace CaltaDex {
                 arrayData.Add(UiSoundTestList[i]);
             }
 
-            UiSoundTest[] ui_sound_params = arrayData.ToArray();
-            return ui_sound_params;
+            return arrayData.ToArray();
         }
 
         /// <summary>
@@ -361,9 +359,7 @@ namespace CaltaDex {
         /// <param name="taskName">タスク名</param>
         /// <returns></returns>
         public int GetInitialValue(string taskName) {
-            UiDataSourse uigisDatum = GetUigis(taskName);
-            int iniVal = uigisDatum.uigisinitialvalue;
-            return iniVal;
+            return GetUigis(taskName).uigisinitialvalue;
         }
 
         #region gallerys
@@ -500,8 +496,7 @@ namespace CaltaDex {
         /// </summary>
         /// <returns></returns>
         public UiMusicList[] GetUiMusicArray() {
-            UiMusicList[] uiMusicList = UiMusicTable.Values.ToArray();
-            return uiMusicList;
+            return UiMusicTable.Values.ToArray();
         }
 
         /// <summary>
@@ -525,8 +520,7 @@ namespace CaltaDex {
             // lookup happens.
             List<SoundEffect> soundEffectInfos = new List<SoundEffect>();
             soundEffectInfos.AddRange(LoadDataBase.GetSoundEffect());
-            Dictionary<string, SoundEffect> UiSoundParamsDic = new Dictionary<string, SoundEffect>();
-            UiSoundParamsDic = soundEffectInfos.ToDictionary(se => se.name);
+            Dictionary<string, SoundEffect> UiSoundParamsDic = soundEffectInfos.ToDictionary(se => se.name);
             if (!UiSoundParamsDic.ContainsKey(soundEffectName)) {
                 Debug.LogError("SoundEffect名と一致するものが見つかりませんでした。");
                 return null;
@@ -537,10 +531,9 @@ namespace CaltaDex {
         public SoundEffect GetSoundEffectDB(string soundEffectName) {
             List<SoundEffect> soundEffectInfos = new List<SoundEffect>();
             soundEffectInfos.AddRange(LoadDataBase.GetSoundEffect());
-            Dictionary<string, SoundEffect> UiSoundParamsDic = new Dictionary<string, SoundEffect>();
             // Same as GetSoundEffect but keyed by file_name, so the two methods take different
             // kinds of key.
-            UiSoundParamsDic = soundEffectInfos.ToDictionary(se => se.file_name);
+            Dictionary<string, SoundEffect> UiSoundParamsDic = soundEffectInfos.ToDictionary(se => se.file_name);
             if (!UiSoundParamsDic.ContainsKey(soundEffectName)) {
                 Debug.LogError("SoundEffect名と一致するものが見つかりませんでした。");
                 return null;
@@ -561,11 +554,10 @@ namespace CaltaDex {
         }
 
         public System_SE GetSysSEDB(string systemSeName) {
-            System_SE systemSE = null;
             // Reads LoadDataBase's dictionary directly rather than SystemSeTable, and a miss
             // returns null without logging.
             if (!LoadDataBase.systemseDic.ContainsKey(systemSeName)) {
-                return systemSE;
+                return null;
             }
             return LoadDataBase.systemseDic[systemSeName];
         }
