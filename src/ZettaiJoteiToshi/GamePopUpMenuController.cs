@@ -24,7 +24,7 @@ namespace ZettaiJoteiToshi
         {
             // The background's object name is its G_Uigis key, and disp_y gives the menu's
             // vertical position.
-            G_Uigis G_Uigis = SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetG_Uigis(bgImage.name);
+            G_Uigis bgUigis = SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetG_Uigis(bgImage.name);
             DBUtility_ZettaiJoteiToshi.Instance.UISetupFromDB(bgImage, directory, bgImage.name);
             foreach (var button in buttonList)
             {
@@ -48,8 +48,8 @@ namespace ZettaiJoteiToshi
             // The menu starts one background width to the right and ends one width to the left.
             // For example, a width of 300 moves it from 300 to -300 over 0.4 s.
             float x = bgImage.GetSize().x;
-            uiObject.SetPosition(x, G_Uigis.disp_y);
-            var point = new Vector3(-x, (float)G_Uigis.disp_y);
+            uiObject.SetPosition(x, bgUigis.disp_y);
+            var point = new Vector3(-x, (float)bgUigis.disp_y);
             DoTweenOperator.Instance.Move(uiObject, point, 0.4f, "OutQuint", () =>
              {
                  // Right-click closing is allowed only after the menu has arrived.

@@ -58,8 +58,8 @@ namespace ZettaiJoteiToshi
             mgr.SetupSpriteData(BinFileName, path);
             Dictionary<string, byte[]> tempFile = new Dictionary<string, byte[]>();
             Dictionary<string, string> tempxmlFile = new Dictionary<string, string>();
-            SpriteData[] SpriteDataList = mgr.spriteDataDic[path];
-            foreach (var spriteData in SpriteDataList)
+            SpriteData[] spriteDataList = mgr.spriteDataDic[path];
+            foreach (var spriteData in spriteDataList)
             {
                 // Any name that contains "xml" anywhere is read as UTF-8 text. Every other name is
                 // passed on as raw bytes.
@@ -122,10 +122,10 @@ namespace ZettaiJoteiToshi
             mgr.SetupSpriteData(binfileName, filePath, fileName);
             if (mgr.spriteDataDic.ContainsKey(filePath))
             {
-                SpriteData[] SpriteDataList = mgr.spriteDataDic[filePath];
+                SpriteData[] spriteDataList = mgr.spriteDataDic[filePath];
                 // Find returns null when the archive has no entry of that name, and that null is
                 // then skipped.
-                SpriteData spriteData = SpriteDataList.ToList().Find(x => x.fileName == fileName);
+                SpriteData spriteData = spriteDataList.ToList().Find(x => x.fileName == fileName);
                 GetGameUiSprite(spriteData, priority);
             }
             // The path entry is dropped on every call, found or not. Removing a missing key just
@@ -252,12 +252,12 @@ namespace ZettaiJoteiToshi
                     filelist.Add(uigis.modulename, path + uigis.modulename + ".png");
                 }
 
-                Enemy Enemy = SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetEnemy(MapListManager.Instance.s_battleSet.enemyId);
+                Enemy enemy = SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetEnemy(MapListManager.Instance.s_battleSet.enemyId);
                 // The background and both animation names must differ from each other and from the
                 // UI names, or Add throws.
-                filelist.Add(Enemy.stagebg, path + Enemy.stagebg + ".png");
-                filelist.Add(Enemy.animfile, path + Enemy.animfile + ".png");
-                filelist.Add(Enemy.enemyanimfile, path + Enemy.enemyanimfile + ".png");
+                filelist.Add(enemy.stagebg, path + enemy.stagebg + ".png");
+                filelist.Add(enemy.animfile, path + enemy.animfile + ".png");
+                filelist.Add(enemy.enemyanimfile, path + enemy.enemyanimfile + ".png");
 
                 foreach (var item in filelist.Values)
                 {
@@ -308,11 +308,11 @@ namespace ZettaiJoteiToshi
                 // point id. Find returns null otherwise.
                 foreach (var enemyData in enemyDatas)
                 {
-                    Symbol Symbol = SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetSymbol().Find(x => x.stageid == mapId && x.pointid == enemyData.Value.pointId);
-                    Enemy Enemy = SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetEnemy(Symbol.enemyid);
+                    Symbol symbol = SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetSymbol().Find(x => x.stageid == mapId && x.pointid == enemyData.Value.pointId);
+                    Enemy enemy = SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetEnemy(symbol.enemyid);
                     // Several points can show the same enemy, so each image is added once.
-                    if (!filelist.ContainsKey(Enemy.viewimage))
-                        filelist.Add(Enemy.viewimage, path + Enemy.viewimage + ".png");
+                    if (!filelist.ContainsKey(enemy.viewimage))
+                        filelist.Add(enemy.viewimage, path + enemy.viewimage + ".png");
                 }
                 // シンボルを獲得した時に敵が出てくる。
                 var skullEventdata = MapListManager.Instance.s_skullEvent;
