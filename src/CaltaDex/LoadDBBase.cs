@@ -32,10 +32,10 @@ namespace CaltaDex
         }
 
         //进行bool转换
-        protected bool ConversionBool(int loopints)
+        protected bool ConversionBool(int value)
         {
             // Only exactly 1 maps to true; 0, 2 and negatives all give false.
-            if (loopints == 1)
+            if (value == 1)
             {
                 return true;
             }

@@ -57,7 +57,7 @@ namespace ZettaiJoteiToshi
             
             // Current power over the reference value, cut to a whole percent: 45 of 60 gives 0.75,
             // so the slider gets 75.
-            float percent = (float) chara.powerValue / (float) charaPower.powerValue;
+            float percent = (float) chara.powerValue / charaPower.powerValue;
             int value = (int) (percent * 100);
             
             powerSlider.SetValue(value);

@@ -23,10 +23,8 @@ namespace ZettaiJoteiToshi
         /// </summary>
         public static void ButtonClick(string buttonUigisStr)
         {
-            string uigis = buttonUigisStr;
-
-            var DataBaseHolder = SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance;
-            var g_uigis = DataBaseHolder.GetG_Uigis(uigis);
+            var dataBaseHolder = SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance;
+            var g_uigis = dataBaseHolder.GetG_Uigis(buttonUigisStr);
             var sysDataBase = CaltaDex.GameManager.Instance.AdvSystemCore.DatabaseHolder;
 
             var sysSEMaster = sysDataBase.GetSysSEDB(g_uigis.snd_click);
@@ -46,10 +44,8 @@ namespace ZettaiJoteiToshi
 				return;
 			}
 
-			string uigis = buttonUigisStr;
-
-			var DataBaseHolder = SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance;
-			var g_uigis = DataBaseHolder.GetG_Uigis(uigis);
+			var dataBaseHolder = SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance;
+			var g_uigis = dataBaseHolder.GetG_Uigis(buttonUigisStr);
 			var sysDataBase = CaltaDex.GameManager.Instance.AdvSystemCore.DatabaseHolder;
 
 			var sysSEMaster = sysDataBase.GetSysSEDB(g_uigis.snd_cursor);
