@@ -63,7 +63,7 @@ namespace DG.Tweening.Plugins
 
         public static ABSTweenPlugin<Vector3, Vector3, SpiralOptions> Get() { return shared; }
 
-        public override Vector3 Evaluate(SpiralOptions o, Vector3 start, Vector3 axis, float duration, float s, float f)
+        public override Vector3 Evaluate(SpiralOptions o, Vector3 start, Vector3 axis, float duration, float elapsed, float f)
         {
             Vector3 n = axis.magnitude > 1e-6f ? axis.normalized : Vector3.forward;
             Vector3 u = Vector3.Cross(n, Vector3.up);
@@ -71,8 +71,8 @@ namespace DG.Tweening.Plugins
             u = u.normalized;
             Vector3 v = Vector3.Cross(n, u);
 
-            float radius = o.mode == SpiralMode.Expand ? o.speed * s : o.speed * (duration / 2f - MathF.Abs(s - duration / 2f));
-            float angle = 2f * MathF.PI * o.frequency * s;
+            float radius = o.mode == SpiralMode.Expand ? o.speed * elapsed : o.speed * (duration / 2f - MathF.Abs(elapsed - duration / 2f));
+            float angle = 2f * MathF.PI * o.frequency * elapsed;
             Vector3 p = start + (u * MathF.Cos(angle) + v * MathF.Sin(angle)) * radius + n * (o.depth * f);
             return o.snapping ? new Vector3(MathF.Round(p.x), MathF.Round(p.y), MathF.Round(p.z)) : p;
         }

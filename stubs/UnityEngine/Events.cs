@@ -75,9 +75,9 @@ namespace UnityEngine.EventSystems
         /// <summary>A whole click: down, up, then click.</summary>
         public static GameObject Click(GameObject target)
         {
-            GameObject d = Down(target);
-            GameObject u = Up(target);
-            return Send<IPointerClickHandler>(target, (h, e) => h.OnPointerClick(e)) ?? d ?? u;
+            GameObject down = Down(target);
+            GameObject up = Up(target);
+            return Send<IPointerClickHandler>(target, (h, d) => h.OnPointerClick(d)) ?? down ?? up;
         }
 
         /// <summary>The full-screen raycast target drawn above the object that would catch the

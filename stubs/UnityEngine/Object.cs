@@ -98,9 +98,9 @@ namespace UnityEngine
             }
             foreach (Transform child in source.transform.children)
             {
-                GameObject cg = CloneTree(child.gameObject, map);
-                cg.transform.parentTransform = copy.transform;
-                copy.transform.children.Add(cg.transform);
+                GameObject childCopy = CloneTree(child.gameObject, map);
+                childCopy.transform.parentTransform = copy.transform;
+                copy.transform.children.Add(childCopy.transform);
             }
             return copy;
         }

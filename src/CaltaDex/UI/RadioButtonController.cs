@@ -21,11 +21,11 @@ namespace CaltaDex.UI
             }
         }
 
-        private void TurnOthersOff(ToggleButtonController on)
+        private void TurnOthersOff(ToggleButtonController chosen)
         {
             foreach (ToggleButtonController toggle in ToggleButtonList)
             {
-                if (toggle != on) toggle.SetIsOn(false);
+                if (toggle != chosen) toggle.SetIsOn(false);
             }
         }
     }
