@@ -380,7 +380,7 @@ namespace ZettaiJoteiToshi
 			//x=横、y=縦
 			(obj.FindChild(obj.gameObject, "Slider/Background")).GetComponent<RectTransform>().sizeDelta = new Vector2(uigisSButtonPos.uigisareawidth, uigisSButtonPos.uigisareaheight);
 			(obj.FindChild(obj.gameObject, "Slider/Handle Slide Area")).GetComponent<RectTransform>().sizeDelta = new Vector2(uigisSButtonPos.uigisareawidth, uigisSWindowPos.uigisareaheight);
-			(obj.FindChild(obj.gameObject, "Slider/Handle Slide Area/Handle")).GetComponent<RectTransform>().sizeDelta = new Vector2((float)GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(basename + "_arow").uigisareawidth, 0);
+			(obj.FindChild(obj.gameObject, "Slider/Handle Slide Area/Handle")).GetComponent<RectTransform>().sizeDelta = new Vector2(GameManager.Instance.AdvSystemCore.DatabaseHolder.GetUigis(basename + "_arow").uigisareawidth, 0);
 
 
 			GameObject sliderObject = obj.transform.GetComponentInChildren<UnityEngine.UI.Slider>().gameObject;
@@ -403,7 +403,7 @@ namespace ZettaiJoteiToshi
 			obj.SetupComponent(UIDirectoryName + SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetG_Uigis(basename).modulename);
 
 			//スプライト設定
-			(obj.SliderComponent as Slider).interactable = false;
+			obj.SliderComponent.interactable = false;
 			(obj.FindChild(obj.gameObject, "Slider/Fill Area/Fill")).GetComponent<Image>().sprite = SingletonMonoBehaviour<ResourceManager>.Instance.GetSprite(barspritename);
 			obj.SetPosition(SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetG_Uigis(basename).disp_x, SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetG_Uigis(basename).disp_y);
 			G_Uigis datasource = SingletonMonoBehaviour<DataBaseHolder_ZettaiJoteiToshi>.Instance.GetG_Uigis(basename);
@@ -439,7 +439,7 @@ namespace ZettaiJoteiToshi
 			if (handlename == string.Empty)
 			{
 				//ハンドル無し
-				(obj.SliderComponent as Slider).interactable = false;
+				obj.SliderComponent.interactable = false;
 				if (obj.SliderComponent.handleRect != null)
 				{ obj.SliderComponent.handleRect.gameObject.SetActive(false); }
 				//スプライト設定
